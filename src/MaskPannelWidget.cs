@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MaskPannelWidget : MonoBehaviour {
+    void OnMouseUpAsButton()
+    {
+        PannelManager.DestroyPannel();
+    }
+}

@@ -1,0 +1,9 @@
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Sequential, Pack = 1)]
+public struct ServerVersion
+{
+    /// char[32]
+    [MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst=32)]
+    public byte[] version;
+}

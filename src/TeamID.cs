@@ -1,0 +1,6 @@
+public enum TeamID
+{
+    Red,
+    Blue,
+    All = 255
+}

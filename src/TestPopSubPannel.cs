@@ -1,0 +1,23 @@
+using RMTools;
+using UnityEngine;
+using UnityEngine.UI;
+using Utility = RMTools.Utility;
+
+public class TestPopSubPannel : MonoBehaviour
+{
+    GameObject mainCanvas;
+    void Start()
+    {
+        this.mainCanvas = GameObject.Find("MainUI");
+        this.transform.GetComponent<Button>().onClick.AddListener(OnClicked);
+    }
+
+    void OnClicked()
+    {
+    }
+
+    void Update()
+    {
+        
+    }
+}

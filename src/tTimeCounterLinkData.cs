@@ -1,0 +1,11 @@
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Sequential, Pack = 1)]
+public struct tTimeCounterLinkData
+{
+    /// unsigned short
+    public ushort gameProgress;
+
+    /// float
+    public float passtime;
+}
