@@ -2,9 +2,8 @@ using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Common;
 using TMPro;
-using ThreadPool;
+using static ThreadPool;
 using DG.Tweening;
 
 //委托名称

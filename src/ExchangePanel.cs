@@ -2,11 +2,6 @@ using UnityEngine;
 using TMPro;
 
 
-public enum ExchangeIndex
-{
-    red,
-    blue,
-}
 public class ExchangePanel : MonoBehaviour
 {
     public ExchangeIndex index;

@@ -1,9 +1,8 @@
 using System;
 using UnityEngine;
 using DG.Tweening;
-using Common;
 using TMPro;
-using ThreadPool;
+using static ThreadPool;
 using UnityEngine.UI;
 public class GameControlWidget : MonoBehaviour
 {

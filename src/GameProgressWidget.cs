@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using TMPro;
-using ThreadPool;
+using static ThreadPool;
 
 public class GameProgressWidget : MonoBehaviour
 {
@@ -35,7 +35,7 @@ public class GameProgressWidget : MonoBehaviour
         InitButtonCallback();
         m_winnerArr = new int[5];
         ResetGameWidget();
-        MainLoop.RegisterMessage<GameProgressNotify>(EventDef.GameProgressNotify, OnGameProgressNotify);
+        MainLoop.RegisterMessage(EventDef.GameProgressNotify, new Action<GameProgressNotify>(OnGameProgressNotify));
     }
 
     void Update()

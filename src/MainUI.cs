@@ -2,7 +2,7 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.IO;
 using System.Text;
-using ThreadPool;
+using static ThreadPool;
 using TMPro;
 using UnityEngine;
 

@@ -66,7 +66,7 @@ public class RobotChangeHPData : MonoBehaviour
 
     void OnRobotDeathAck(RecvProtoEvent ev)
     {
-        RobotDeathNotify msg = ev.proto as RobotDeathNotify;
+        RobotDeathNotify msg = (RobotDeathNotify)ev.proto;
         if (msg.robotid_death != robot.m_robotID) return;
 
         switch (msg.deathReason)
@@ -109,7 +109,7 @@ public class RobotChangeHPData : MonoBehaviour
 
     void OnRobotResurgence(RecvProtoEvent ev)
     {
-        var msg = ev.proto as RobotResurgenceNotify;
+        var msg = (RobotResurgenceNotify)ev.proto;
         if (msg.robotId != robot.m_robotID) return;
 
         ResetColor();

@@ -582,7 +582,7 @@ public class RobotSubPanelWidget : MonoBehaviour
             return;
         if (bFirstStart) bFirstStart = false;
 
-        RobotInstance robot = m_data.robots[RobotID];
+        RobotData robot = m_data.robots[RobotID];
         robot.bBuffModify = false;
 
         ClearAllBuff();

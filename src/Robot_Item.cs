@@ -190,13 +190,13 @@ public class Robot_Item : MonoBehaviour
                 robot_level.enabled = true;
                 client_connection.gameObject.SetActive(true);
                 break;
-            case (int)RobotType.ENGINEERING:
+            case (int)RobotType.SAPPER:
                 robot_name.text = "工程";
                 robot_exp.enabled = false;
                 robot_level.enabled = false;
                 client_connection.gameObject.SetActive(true);
                 break;
-            case (int)RobotType.SENTINEL:
+            case (int)RobotType.GUARD:
                 robot_name.text = "哨兵";
                 robot_exp.enabled = false;
                 robot_level.enabled = false;
@@ -208,7 +208,7 @@ public class Robot_Item : MonoBehaviour
                 robot_level.enabled = false;
                 client_connection.gameObject.SetActive(true);
                 break;
-            case (int)RobotType.GUARDIANACE:
+            case (int)RobotType.BASESTATION:
                 robot_name.text = "基地";
                 robot_exp.enabled = false;
                 robot_level.enabled = false;
@@ -220,7 +220,7 @@ public class Robot_Item : MonoBehaviour
                 robot_level.enabled = true;
                 client_connection.gameObject.SetActive(true);
                 break;
-            case (int)RobotType.LAUNCHING_SHED:
+            case (int)RobotType.MISSILE_LAUNCHER:
                 robot_name.text = "发射井";
                 robot_exp.enabled = false;
                 robot_level.enabled = false;
@@ -232,7 +232,7 @@ public class Robot_Item : MonoBehaviour
                 robot_level.enabled = false;
                 client_connection.gameObject.SetActive(false);
                 break;
-            case (int)RobotType.FORE_NEWS:
+            case (int)RobotType.OUTPOST:
                 robot_name.text = "  前哨站";
                 robot_exp.enabled = false;
                 robot_level.enabled = false;
@@ -463,7 +463,7 @@ public class Robot_Item : MonoBehaviour
 
         client_speed.text = "v:" + temp;
 
-        if (m_data.robots[m_robotID].type == (int)RobotType.SENTINEL || m_data.robots[m_robotID].type == (int)RobotType.GUARDIANACE)
+        if (m_data.robots[m_robotID].type == (int)RobotType.GUARD || m_data.robots[m_robotID].type == (int)RobotType.BASESTATION)
         {
             client_speed.text = string.Empty;
         }

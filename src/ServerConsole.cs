@@ -1,5 +1,4 @@
 using UnityEngine;
-using Utility = RMTools.Utility;
 using TMPro;
 
 public class ServerConsole : MonoBehaviour

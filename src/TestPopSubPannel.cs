@@ -1,7 +1,5 @@
-using RMTools;
 using UnityEngine;
 using UnityEngine.UI;
-using Utility = RMTools.Utility;
 
 public class TestPopSubPannel : MonoBehaviour
 {
