@@ -122,7 +122,7 @@ public class GMWidget : MonoBehaviour
         GameMangerCommand content =
             new GameMangerCommand()
             {
-                cmd = System.Text.Encoding.UTF8.GetBytes(comment),
+                cmd = GetCmdBytes(comment),
                 len = (byte)(comment.Length)
             };
         byte[] buf = ProtoManager.StructToBytes(content);
@@ -146,7 +146,7 @@ public class GMWidget : MonoBehaviour
         GameMangerCommand content =
             new GameMangerCommand()
             {
-                cmd = System.Text.Encoding.UTF8.GetBytes(comment),
+                cmd = GetCmdBytes(comment),
                 len = (byte)(comment.Length)
             };
         byte[] buf = ProtoManager.StructToBytes(content);
@@ -168,12 +168,22 @@ public class GMWidget : MonoBehaviour
         GameMangerCommand content =
             new GameMangerCommand()
             {
-                cmd = System.Text.Encoding.UTF8.GetBytes(comment),
+                cmd = GetCmdBytes(comment),
                 len = (byte)(comment.Length)
             };
         byte[] buf = ProtoManager.StructToBytes(content);
         NetManager.Instance.SendProto(ProtoDef.GMCommand, buf);
     }
+    /// <summary>
+    /// GM命令的128字节：文本在前，其后补0
+    /// </summary>
+    private static byte[] GetCmdBytes(string comment)
+    {
+        byte[] cmd = System.Text.Encoding.UTF8.GetBytes(comment);
+        System.Array.Resize(ref cmd, 128);
+        return cmd;
+    }
+
     #region ↓↓↓动画部分
     private void PlayGMOpenAnimation()
     {

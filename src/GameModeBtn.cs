@@ -32,7 +32,7 @@ public class GameModeBtn : MonoBehaviour
 
     void OnOpenModePanel()
     {
-
+        PannelManager.CreatePannel("Prefabs/GameMode/GameModeWidget", true);
     }
     //更新赛制
     void UpdateGameMode()

@@ -84,6 +84,7 @@ public class MainUI : MonoBehaviour
         MainLoop.RegisterMessage(ProtoDef.AllClientStatus, OnAllClientStatus);
         MainLoop.RegisterMessage(ProtoDef.ServerLogNotify, OnServerLogNotify);
         MainLoop.RegisterMessage(ProtoDef.ResultDataAck, OnGameValidate);
+        MainLoop.RegisterMessage(ProtoDef.ICRAResultAck, OnICRAResultSync);
         MainLoop.RegisterMessage(ProtoDef.RobotDeathNotify, OnRobotDeathAck);
 
         MainLoop.RegisterMessage(ProtoDef.RobotStatusNotifiy, OnRobotStatusNotify);
