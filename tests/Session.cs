@@ -70,7 +70,7 @@ public class Session : IDisposable
 
     public static string Text(string path)
     {
-        GameObject go = GameObject.Find(path);
+        GameObject go = Player.Find(path);
         Assert.True(go != null, "no " + path);
         return go.GetComponent<TMPro.TMP_Text>().text;
     }

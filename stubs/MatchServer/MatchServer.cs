@@ -34,6 +34,9 @@ public class MatchServer
 
     public bool Connected { get { lock (m_gate) return m_stream != null; } }
 
+    /// <summary>While set, heartbeats go unanswered, as from a server that has stopped.</summary>
+    public bool Silent { get; set; }
+
     public void Stop()
     {
         m_listener.Stop();
@@ -115,7 +118,7 @@ public class MatchServer
                 lock (Received) Received.Add((id, body));
                 m_log.WriteLine(id == 103 ? $"recv {id} len {body.Length} GM {GmText(body)}" : $"recv {id} len {body.Length}");
                 if (id == 101) Send(102, new byte[4]);
-                else if (id == 119) Send(120, new byte[] { 1 });
+                else if (id == 119 && !Silent) Send(120, new byte[] { 1 });
             }
         }
         catch (IOException) { }
