@@ -68,6 +68,51 @@ public class Session : IDisposable
         }
     }
 
+    /// <summary>Return opens the GM console; the text typed into it and Return send it.</summary>
+    public void Gm(string text)
+    {
+        OpenGm();
+        Do("type " + text, "key Return");
+        Until(() => MainUI.Instance.m_gmWidget == null && GameObject.Find("GMWidget(Clone)") == null);
+    }
+
+    public void OpenGm()
+    {
+        Do("key Return");
+        Until(() => GameObject.Find("GMWidget(Clone)") != null && !GameObject.Find("GMWidget(Clone)").GetComponent<GMWidget>().isPlayingAnimation);
+    }
+
+    public void TeamJson(string red, string blue, int redScore, int blueScore)
+    {
+        string json = "{\"game_id\":\"7\",\"division\":\"Local\",\"red_team\":{\"college_name\":\"" + red + "\",\"name\":\"RT\"},"
+            + "\"blue_team\":{\"college_name\":\"" + blue + "\",\"name\":\"BT\"},\"red_score\":\"" + redScore + "\",\"blue_score\":\"" + blueScore
+            + "\",\"round\":\"2\",\"total_round\":\"3\"}";
+        string base64 = Convert.ToBase64String(Wire.Gb2312.GetBytes(json));
+        S1ProtoTeamInfoNotify team = Wire.Blank<S1ProtoTeamInfoNotify>();
+        team.dataLen = base64.Length;
+        team.data = Wire.Bytes(base64, 2000, Wire.Gb2312);
+        Send(ProtoDef.TeamNameAndLogoAck, team);
+    }
+
+    public void Progress(int progress, bool paused = false)
+    {
+        Send(ProtoDef.CurGameProgressAck, new CurrentProgress { curProgress = progress, isPaused = (byte)(paused ? 1 : 0) });
+    }
+
+    public static ServerSync Sync(float leftTime)
+    {
+        ServerSync sync = Wire.Blank<ServerSync>();
+        sync.leftTime = leftTime;
+        return sync;
+    }
+
+    /// <summary>Closes every panel left open.</summary>
+    public void ClosePanels()
+    {
+        for (int i = 0; i < 20; i++) PannelManager.DestroyPannel();
+        Frames(1);
+    }
+
     public static string Text(string path)
     {
         GameObject go = Player.Find(path);

@@ -154,6 +154,11 @@ namespace UnityEngine
                 if (t == typeof(GameObject)) return prefab;
                 return prefab.GetComponent(t) ?? prefab.AddComponentQuiet(t);
             }
+            if (t == typeof(Color))
+            {
+                float[] c = value.Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+                return new Color(c[0], c[1], c[2], c.Length > 3 ? c[3] : 1);
+            }
             if (t.IsArray)
             {
                 int count = int.Parse(value, CultureInfo.InvariantCulture);
