@@ -283,7 +283,7 @@ public class GameControlWidget : MonoBehaviour
         }
         GameObject warn = UIWidgetFactory.CreateWarningPanel();
         WarningWidget warnWidget = warn.GetComponent<WarningWidget>();
-        warnWidget.Init("red", 2, this);
+        warnWidget.Init("red", 3, this);
     }
     //蓝1级黄牌警告
     void OnBlueLevel1()
@@ -319,7 +319,7 @@ public class GameControlWidget : MonoBehaviour
         }
         GameObject warn = UIWidgetFactory.CreateWarningPanel();
         WarningWidget warnWidget = warn.GetComponent<WarningWidget>();
-        warnWidget.Init("blue", 2, this);
+        warnWidget.Init("blue", 3, this);
     }
     #endregion
     void UpdateRedLevel1()

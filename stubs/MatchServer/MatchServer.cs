@@ -64,8 +64,8 @@ public class MatchServer
 
     private static string GmText(byte[] body)
     {
-        int len = Math.Min(body.Length > 0 ? body[0] : 0, body.Length - 1);
-        return Encoding.UTF8.GetString(body, 1, Math.Max(0, len)).TrimEnd('\0');
+        // the text fills the 128-byte field from the start, zeros after
+        return body.Length < 2 ? "" : Encoding.UTF8.GetString(body, 1, body.Length - 1).Split('\0')[0];
     }
 
     public void Send(int id, byte[] body)
