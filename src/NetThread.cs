@@ -128,8 +128,8 @@ public class NetThread : WorkerThread
                 return;
             }
             m_tcpclient = new TcpClient();
+            m_bConnecting = true;
             m_tcpclient.BeginConnect(ipAddress, port, new System.AsyncCallback(OnConnectCallback), null);
-            m_bConnecting = true;            
         }
         catch(ArgumentNullException e)
         {

@@ -26,12 +26,12 @@ public class Session : IDisposable
     }
 
     /// <summary>Runs frames until the condition holds; fails after that many seconds.</summary>
-    public void Until(Func<bool> condition, float seconds = 5)
+    public void Until(Func<bool> condition, float seconds = 5, string what = "timed out")
     {
         Stopwatch clock = Stopwatch.StartNew();
         while (!condition())
         {
-            Assert.True(clock.Elapsed.TotalSeconds < seconds, "timed out");
+            Assert.True(clock.Elapsed.TotalSeconds < seconds, what);
             Player.Frame();
             Thread.Sleep(10);
         }
@@ -56,7 +56,7 @@ public class Session : IDisposable
     /// <summary>Waits for a GM command with that text at the server.</summary>
     public void Arrives(string command)
     {
-        Until(() => Server.Commands().Contains(command));
+        Until(() => Server.Commands().Contains(command), 5, "no GM " + command);
     }
 
     public void Do(params string[] commands)

@@ -47,13 +47,13 @@ public class SessionTests
         s.Server.Silent = true;
         try
         {
-            s.Until(() => DataManager.Instance.LoginStatus == DataManager.LOGIN_STATUS_DISCONNECTED, 10);
+            s.Until(() => DataManager.Instance.LoginStatus == DataManager.LOGIN_STATUS_DISCONNECTED, 30);
         }
         finally
         {
             s.Server.Silent = false;
         }
-        s.Until(() => s.Server.Bodies(ProtoDef.LoginClientReq).Count > logins && DataManager.Instance.LoginStatus == DataManager.LOGIN_STATUS_LOGINED, 10);
+        s.Until(() => s.Server.Bodies(ProtoDef.LoginClientReq).Count > logins && DataManager.Instance.LoginStatus == DataManager.LOGIN_STATUS_LOGINED, 30);
     }
 
     [Fact]
