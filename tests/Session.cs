@@ -16,7 +16,22 @@ public class ConsoleCollection : ICollectionFixture<Session> { }
 public class Session : IDisposable
 {
     public readonly MatchServer Server = new MatchServer(DataManager.LOGIN_PORT, TextWriter.Null);
-    public readonly Player Player = new Player(Player.FindDataPath(), TextWriter.Null);
+    /// <summary>A copy of src/'s Resources and StreamingAssets, so that what the console writes stays out of the tree.</summary>
+    public static readonly string DataPath = Copy(Player.FindDataPath());
+    public readonly Player Player = new Player(DataPath, TextWriter.Null);
+
+    private static string Copy(string src)
+    {
+        string data = Path.Combine(Path.GetTempPath(), "serverui-" + Guid.NewGuid().ToString("N"));
+        foreach (string dir in new[] { "Resources", "StreamingAssets" })
+            foreach (string file in Directory.GetFiles(Path.Combine(src, dir), "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(data, Path.GetRelativePath(src, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(file, to);
+            }
+        return data;
+    }
 
     public Session()
     {
@@ -123,5 +138,6 @@ public class Session : IDisposable
     public void Dispose()
     {
         Server.Stop();
+        Directory.Delete(DataPath, true);
     }
 }

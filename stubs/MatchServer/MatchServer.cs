@@ -75,10 +75,16 @@ public class MatchServer
         BitConverter.TryWriteBytes(new Span<byte>(frame, 3, 2), (ushort)id);
         BitConverter.TryWriteBytes(new Span<byte>(frame, 5, 2), (ushort)body.Length);
         Array.Copy(body, 0, frame, HeaderLength, body.Length);
+        SendBytes(frame);
+    }
+
+    /// <summary>Writes bytes to the console as they are, framed or not.</summary>
+    public void SendBytes(byte[] bytes)
+    {
         lock (m_gate)
         {
             if (m_stream == null) { m_log.WriteLine("no console connected"); return; }
-            m_stream.Write(frame, 0, frame.Length);
+            m_stream.Write(bytes, 0, bytes.Length);
         }
     }
 
