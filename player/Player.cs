@@ -140,7 +140,10 @@ public class Player
     public static void Main(string[] args)
     {
         Console.OutputEncoding = Encoding.UTF8;
-        Player player = new Player(args.Length > 0 ? args[0] : FindDataPath(), Console.Out);
+        string dataPath = Path.GetFullPath(args.Length > 0 ? args[0] : FindDataPath());
+        // The engine's player runs in its own folder: settings such as appsettings.json are read from there.
+        Directory.SetCurrentDirectory(AppContext.BaseDirectory);
+        Player player = new Player(dataPath, Console.Out);
         BlockingCollection<string> commands = new BlockingCollection<string>();
         Thread reader = new Thread(() =>
         {
