@@ -15,16 +15,6 @@ public class ControlTests
         s.ClosePanels();
     }
 
-    private void Joined(int robot)
-    {
-        RobotStatusNotify status = Wire.Blank<RobotStatusNotify>();
-        status.robotUserId = robot;
-        status.connState = 1;
-        status.joinState = 1;
-        status.survivalState = 1;
-        s.Send(ProtoDef.RobotStatusNotifiy, status);
-    }
-
     [Fact]
     public void Centre_button_starts_pauses_resumes_and_resets_by_stage()
     {
@@ -95,7 +85,7 @@ public class ControlTests
     public void Warnings_level_one_at_once_levels_two_and_three_by_robot()
     {
         s.Progress(5);
-        Joined(3);
+        s.Joined(3);
         s.Do("click " + Control + "btn_redLevel1");
         s.Arrives("-warning red 1 0");
         s.Do("click " + Control + "btn_bluelevel1");
@@ -185,7 +175,7 @@ public class ControlTests
         Assert.Equal("停用", Session.Text("MainUI/BlueSapperRecover(Clone)/state"));
 
         s.Progress(5);
-        Joined(8);
+        s.Joined(8);
         s.Do("click MainUI/SentOf(Clone)/SentOfR8", "click ConfirmWidget(Clone)/btn_confirm");
         s.Arrives("-kill 8");
 
@@ -198,7 +188,7 @@ public class ControlTests
     [Fact]
     public void Judge_messages_follow_the_held_digit_and_go_to_a_robot_or_team()
     {
-        Joined(2);
+        s.Joined(2);
         s.Do("down Alpha1");
         Assert.Equal("请离开场地", Session.Text("MainUI/JudgeWidget(Clone)/judgeText"));
         s.Do("click MainUI/RobotsLeftFrame/RobotItem(Clone)[1]/btn_item");

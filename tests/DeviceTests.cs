@@ -48,6 +48,20 @@ public class DeviceTests
         s.Send(ProtoDef.MotoDoorSyncAck, door);
         Assert.Equal("关闭", Session.Text(Env + "BlueMotoDoor/mode"));
 
+        s.Send(ProtoDef.SafetySync, new FlycatStatusSync { team_id = 1, online = 1, battery = 80 });
+        Assert.Equal("80%", Session.Text(Env + "BlueFlycat/battery"));
+        Assert.Equal("--", Session.Text(Env + "RedFlycat/battery"));
+        s.Send(ProtoDef.OutpostDeviceNotify, new OutpostDeviceStatusSync { robot_id = 111, online = 1, status_code = 2, cur_temperature = 45 });
+        Assert.Equal("逆时针旋转", Session.Text(Env + "BlueOutpost/rotationStatus"));
+        Assert.Equal("45", Session.Text(Env + "BlueOutpost/Temperaturelabel"));
+        ExchangeProState exchange = Wire.Blank<ExchangeProState>();
+        exchange.robot_id = 2;
+        exchange.is_online = 1;
+        exchange.goldCount = 2;
+        exchange.silverCount = 1;
+        s.Send(ProtoDef.ExchangeProStateNotify, exchange);
+        Assert.Equal("700", Session.Text(Env + "RedExchange/coinNum"));
+
         s.Progress(2);
         s.Send(ProtoDef.ServerSyncAck, Session.Sync(20));
         Assert.Equal("场地道具离线，请及时处理", Session.Text("MessageBox(Clone)/text_msg"));

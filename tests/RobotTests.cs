@@ -13,11 +13,7 @@ public class RobotTests
     {
         s = session;
         s.ClosePanels();
-        RobotStatusNotify status = Wire.Blank<RobotStatusNotify>();
-        status.robotUserId = 4;
-        status.connState = 1;
-        status.joinState = 1;
-        s.Send(ProtoDef.RobotStatusNotifiy, status);
+        s.Joined(4);
     }
 
     [Fact]

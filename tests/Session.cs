@@ -121,6 +121,17 @@ public class Session : IDisposable
         return sync;
     }
 
+    /// <summary>The robot is connected, has joined and is alive.</summary>
+    public void Joined(int robot)
+    {
+        RobotStatusNotify status = Wire.Blank<RobotStatusNotify>();
+        status.robotUserId = robot;
+        status.connState = 1;
+        status.joinState = 1;
+        status.survivalState = 1;
+        Send(ProtoDef.RobotStatusNotifiy, status);
+    }
+
     /// <summary>Closes every panel left open.</summary>
     public void ClosePanels()
     {
