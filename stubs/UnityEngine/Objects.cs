@@ -66,11 +66,6 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.keepOnLoad = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return Instantiate(original, null, false);
-        }
-
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             return Instantiate(original, parent, false);
@@ -94,8 +89,6 @@ namespace UnityEngine
         internal bool keepOnLoad;
         internal PrefabView view;
         private readonly Transform m_transform;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name) : this(name, false) { }
 
@@ -184,13 +177,8 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>()
         {
-            return GetComponentsInChildren<T>(false);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
             List<T> list = new List<T>();
-            foreach (GameObject go in Engine.Walk(this, !includeInactive))
+            foreach (GameObject go in Engine.Walk(this, true))
                 foreach (Component c in go.components)
                     if (c is T t && !c.destroyed) list.Add(t);
             return list.ToArray();
@@ -228,13 +216,10 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         private Transform m_parent;
         internal readonly List<Transform> children = new List<Transform>();
@@ -261,17 +246,12 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public Transform root
+        internal Transform root
         {
             get { Transform t = this; while (t.m_parent != null) t = t.m_parent; return t; }
         }
 
         public int childCount { get { return children.Count; } }
-
-        public void SetParent(Transform newParent)
-        {
-            SetParent(newParent, true);
-        }
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
@@ -296,11 +276,6 @@ namespace UnityEngine
                 if (t == null) return null;
             }
             return t;
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToList().GetEnumerator();
         }
     }
 
