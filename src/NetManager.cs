@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 using UnityEngine;
 
 /// <summary>
@@ -90,7 +89,6 @@ public class NetManager : MonoBehaviour
     {
         ClientLoginReq req = new ClientLoginReq();
         req.client_name = new byte[16];
-        Encoding.UTF8.GetBytes("ServerUI", 0, 8, req.client_name, 0);
         req.user_id = (byte)DataManager.ServeruiID;
         SendProto(ProtoDef.LoginClientReq, ProtoManager.StructToBytes(req));
     }

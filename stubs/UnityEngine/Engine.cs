@@ -202,7 +202,7 @@ namespace UnityEngine
 
         internal static void Deactivate(GameObject go)
         {
-            foreach (GameObject g in Walk(go, false).ToArray())
+            foreach (GameObject g in Walk(go, true).ToArray())
                 foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToArray())
                     if (mb.awoken && mb.enabled) Call(mb, "OnDisable");
         }

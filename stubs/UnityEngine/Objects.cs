@@ -120,10 +120,9 @@ namespace UnityEngine
         {
             if (activeSelfFlag == value) return;
             bool was = activeInHierarchy;
+            if (was && !value) Engine.Deactivate(this);
             activeSelfFlag = value;
-            bool now = activeInHierarchy;
-            if (!was && now) Engine.Activate(this);
-            else if (was && !now) Engine.Deactivate(this);
+            if (!was && activeInHierarchy) Engine.Activate(this);
         }
 
         public T AddComponent<T>() where T : Component
