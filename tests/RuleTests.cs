@@ -37,7 +37,7 @@ public class RuleTests
             s.Server.SendBytes(noise.Concat(frame.Take(10)).ToArray());
             s.Frames(10);
             Assert.NotEqual("ServerVersion 9.9.9", Session.Text("MainUI/Serverversion"));
-            s.Server.SendBytes(frame.Skip(10).Concat(Frame(ProtoDef.ShieldData, new byte[3])).ToArray());
+            s.Server.SendBytes(frame.Skip(10).Concat(Frame(ProtoDef.ShieldData, new byte[10])).ToArray());
             s.Frames(10);
         }
         finally
