@@ -32,8 +32,6 @@ public class MatchServer
         accept.Start();
     }
 
-    public bool Connected { get { lock (m_gate) return m_stream != null; } }
-
     /// <summary>While set, heartbeats go unanswered, as from a server that has stopped.</summary>
     public bool Silent { get; set; }
 

@@ -26,7 +26,6 @@ namespace DG.Tweening
         internal int loops = 1;
         internal LoopType loopType;
         internal bool relative;
-        internal bool autoKill = true;
         internal bool finished;
         internal Component target;
         internal TweenCallback onComplete;
@@ -231,7 +230,7 @@ namespace DG.Tweening
         public static Sequence AppendCallback(this Sequence s, TweenCallback callback) { s.Add(s.duration, null, callback); return s; }
         public static Sequence Insert(this Sequence s, float atPosition, Tween t) { s.Add(atPosition, t, null); return s; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
-        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween { t.autoKill = autoKillOnCompletion; return t; }
+        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween { return t; }
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { return t; }
         public static T SetLoops<T>(this T t, int loops) where T : Tween { t.loops = loops; return t; }
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { t.loops = loops; t.loopType = loopType; return t; }

@@ -18,20 +18,14 @@ public class WMG_Series
     public bool hidePoints;
     public Color lineColor = Color.white;
     public WMG_List<Vector2> pointValues = new WMG_List<Vector2>();
-    public bool realTimeRunning;
-
-    public void StartRealTimeUpdate() { realTimeRunning = true; }
+    public void StartRealTimeUpdate() { }
 }
 
 public class WMG_Axis_Graph : MonoBehaviour
 {
     public WMG_Legend legend = new WMG_Legend();
-    public List<WMG_Series> lineSeries = new List<WMG_Series>();
-
     public WMG_Series addSeries()
     {
-        WMG_Series series = new WMG_Series();
-        lineSeries.Add(series);
-        return series;
+        return new WMG_Series();
     }
 }
