@@ -117,7 +117,7 @@ public class ExchangeStation : MonoBehaviour
                 EnvWidget.AddError(GetEnvId(), string.Format("[{0}兑换站:雷达阻塞]", str));
                 m_data.hasSupplyException[userid] = true;
             }
-            else
+            else if (strIro == string.Empty)
             {
                 EnvWidget.AddError(GetEnvId(), string.Empty);
                 m_data.hasSupplyException[userid] = false;

@@ -136,12 +136,12 @@ public class Magazine : MonoBehaviour
         if (magazienID == 1)
         {
             GMWidget.SendGMComment("-magzine red {0}", bullet);
-            UIWidgetFactory.ShowMessageBox("红队加弹{0}发", (float)bullet);
+            UIWidgetFactory.ShowMessageBox("红队加弹{0}发", bullet.ToString());
         }
         else if (magazienID == 2)
         {
             GMWidget.SendGMComment("-magzine blue {0}", bullet);
-            UIWidgetFactory.ShowMessageBox("蓝队加弹{0}发", (float)bullet);
+            UIWidgetFactory.ShowMessageBox("蓝队加弹{0}发", bullet.ToString());
         }
     }
 

@@ -753,6 +753,7 @@ public class MainUI : MonoBehaviour
             m_dataMgr.attackRuneStatus[i + 1].teamid = proto.attackRuneStatus[i].teamid;
             m_dataMgr.attackRuneStatus[i + 1].round = proto.attackRuneStatus[i].round;
             m_dataMgr.attackRuneStatus[i + 1].remainTime = proto.attackRuneStatus[i].remainTime;
+            m_dataMgr.attackRuneStatus[i + 1].errorCode = proto.attackRuneStatus[i].errorCode;
         }
     }
 

@@ -156,6 +156,7 @@ public class NetThread : WorkerThread
     {        
         try
         {
+            m_tcpcacheLen = 0;
             if (m_tcpclient != null)
             {
                 m_tcpclient.Client.Disconnect(false);

@@ -31,6 +31,8 @@ public class RobotChangeHPData : MonoBehaviour
         ResetColor();
 
         ThreadPool.MainLoop.RegisterMessage(ProtoDef.RobotDeathNotify, OnRobotDeathAck);
+        ThreadPool.MainLoop.RegisterMessage(ProtoDef.RobotResurgenceNotify, OnRobotResurgence);
+        ThreadPool.MainLoop.RegisterMessage(EventDef.GameProgressNotify, OnGameProgressNotify);
     }
 
     // Update is called once per frame

@@ -15,7 +15,6 @@ public class RuneSet : MonoBehaviour {
 		BtnReset.AddListener (OnBtnReset);
 		BtnRoundForward.AddListener (OnBtnRoundForward);
 		BtnRoundBack.AddListener (OnBtnRoundBack);
-		BtnRoundBack.AddListener (OnBtnRoundBack);
 		BtnStopRune.AddListener(OnBtnStopRune);
 	}
 

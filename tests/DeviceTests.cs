@@ -61,6 +61,12 @@ public class DeviceTests
         exchange.silverCount = 1;
         s.Send(ProtoDef.ExchangeProStateNotify, exchange);
         Assert.Equal("700", Session.Text(Env + "RedExchange/coinNum"));
+        s.Progress(3);
+        Assert.Contains("[红兑换站:1号红外 2号红外  红外被触发]", Session.Text(Env + "errorLabel"));
+        AttackRuneStatusSyncData rune = Wire.Blank<AttackRuneStatusSyncData>();
+        rune.attackRuneStatus[0].errorCode = 1;
+        s.Send(ProtoDef.RuneSyncAck, rune);
+        Assert.Equal("异常", Session.Text(Env + "RuneMananger1/errorCodeText"));
 
         s.Progress(2);
         s.Send(ProtoDef.ServerSyncAck, Session.Sync(20));
@@ -104,6 +110,11 @@ public class DeviceTests
             s.Arrives(command);
             s.ClosePanels();
         }
+
+        s.Do("click " + Env + "RuneSet/BtnRoundBack");
+        s.Arrives("-runerotate 1");
+        s.Frames(10);
+        Assert.Single(s.Server.Commands(), "-runerotate 1");
 
         DataManager.Instance.LoginStatus = DataManager.LOGIN_STATUS_DISCONNECTED;
         try

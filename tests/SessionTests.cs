@@ -44,6 +44,7 @@ public class SessionTests
         Assert.True(s.Server.Bodies(ProtoDef.ClientHeartBeat).Count >= beats + 2);
 
         int logins = s.Server.Bodies(ProtoDef.LoginClientReq).Count;
+        s.Server.SendBytes(new byte[] { 0xF1, 0, 0, 107, 0, 200, 0, 1, 2, 3 }); // a frame the close cuts short
         s.Server.Silent = true;
         try
         {

@@ -95,6 +95,8 @@ public class WatchTests
         s.Send(ProtoDef.RobotDeathNotify, new RobotDeathNotify { robotid_death = 4, robotid_killer = 103, deathReason = 10 });
         Assert.Equal(Color.red, Player.Find(items + "[6]/value_sprite").GetComponent<SpriteRenderer>().color);
         Assert.Equal(Color.white, Player.Find(items + "[0]/value_sprite").GetComponent<SpriteRenderer>().color);
+        s.Send(ProtoDef.RobotResurgenceNotify, new RobotResurgenceNotify { robotId = 4 });
+        Assert.Equal(Color.white, Player.Find(items + "[6]/value_sprite").GetComponent<SpriteRenderer>().color);
     }
 
     [Fact]
