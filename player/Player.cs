@@ -128,6 +128,7 @@ public class Player
             else if (c is UnityEngine.UI.Text ut) sb.Append($" text=\"{ut.text}\"");
             else if (c is SpriteRenderer sr) sb.Append($" sprite={(sr.sprite ? sr.sprite.name : "none")} color={sr.color}{(sr.enabled ? "" : " disabled")}");
             else if (c is UnityEngine.UI.Image im) sb.Append($" image={(im.sprite ? im.sprite.name : "none")} fill={im.fillAmount}");
+            else if (c is Camera cam && cam.enabled) sb.Append($" camera display={cam.targetDisplay}");
         }
         sb.AppendLine();
         for (int i = 0; i < go.transform.childCount; i++)

@@ -31,6 +31,12 @@ public class ControlTests
         s.ClosePanels();
         s.Do("click " + Control + "btn_Middle");
         s.Arrives("-resume");
+        s.Progress(4);
+        Assert.Equal("DISABLE", Session.Text(Control + "text_MiddlePro"));
+        int pauses = s.Server.Commands().Count(c => c == "-pause");
+        s.Do("click " + Control + "btn_Middle");
+        s.Frames(10);
+        Assert.Equal(pauses, s.Server.Commands().Count(c => c == "-pause"));
         s.Progress(6);
         Assert.Equal("RESET", Session.Text(Control + "text_MiddlePro"));
         s.Do("click " + Control + "btn_Middle");

@@ -111,6 +111,25 @@ public class DeviceTests
             s.ClosePanels();
         }
 
+        SupplySync supply = Wire.Blank<SupplySync>();
+        supply.supplyId = 1;
+        supply.connect = 1;
+        supply.state = (int)SupplyState.RELEASING;
+        s.Send(ProtoDef.UpdateSupplyDataSync, supply);
+        s.Do("click " + Env + "openSupply", "click SupplyInfoWidget(Clone)/red1/add50Btn");
+        s.Frames(10);
+        Assert.DoesNotContain("-supplyfreed 1 60 50", s.Server.Commands());
+        supply.state = (int)SupplyState.RELEASID;
+        s.Send(ProtoDef.UpdateSupplyDataSync, supply);
+        s.Do("click SupplyInfoWidget(Clone)/red1/add50Btn");
+        s.Arrives("-supplyfreed 1 60 50");
+        s.ClosePanels();
+
+        s.Do("click " + Env + "RedMagazineSet/inputField", "type 77", "click " + Env + "RedMagazineSet/AddBulletCustom");
+        s.Arrives("-magzine red 77");
+        Assert.Equal("红队加弹77发", Session.Text("MessageBox(Clone)/text_msg"));
+        s.ClosePanels();
+
         s.Do("click " + Env + "RuneSet/BtnRoundBack");
         s.Arrives("-runerotate 1");
         s.Frames(10);

@@ -49,8 +49,10 @@ public class RobotTests
 
         PowerPlot plot = GameObject.Find("PowerSubpanel(Clone)").GetComponentInChildren<PowerPlot>();
         Assert.Equal(4, plot.robotID);
-        plot.inputTx.onEndEdit.Invoke("75");
+        s.Do("click PowerSubpanel(Clone)/PowerPlot/inputTx", "type 75");
         Assert.Equal(75f, DataManager.Instance.powerThreashold);
+        s.Do("click PowerSubpanel(Clone)/inputExp", "type 50", "click PowerSubpanel(Clone)/btnUpgrade");
+        s.Arrives("-upgrade 4 50");
         s.Do("key Escape");
         Assert.Null(GameObject.Find("PowerSubpanel(Clone)"));
     }

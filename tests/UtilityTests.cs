@@ -104,6 +104,7 @@ public class UtilityTests
         Assert.Equal((1, 0), (cameras.camera1.targetDisplay, cameras.camera2.targetDisplay));
         s.Do("down LeftArrow", "up LeftArrow");
         Assert.Equal((0, 1), (cameras.camera1.targetDisplay, cameras.camera2.targetDisplay));
+        Assert.Contains("ScenceControl/camera2 camera display=1", Player.Screen());
 
         s.Do("key F5");
         s.Frames(20);

@@ -121,12 +121,16 @@ namespace UnityEngine
             releaseNext.Clear();
         }
 
-        /// <summary>Mouse down, up as button and up on the object's scripts, and its Button's onClick.</summary>
+        /// <summary>Mouse down, up as button and up on the object's scripts unless its collider is disabled,
+        /// the focus to its input field, and its Button's onClick.</summary>
         public static void Click(GameObject go)
         {
+            Collider2D collider = go.GetComponent<Collider2D>();
             foreach (string message in new[] { "OnMouseDown", "OnMouseUpAsButton", "OnMouseUp" })
                 foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray())
-                    if (mb.enabled && Live(mb)) Call(mb, message);
+                    if (mb.enabled && Live(mb) && (collider == null || collider.enabled)) Call(mb, message);
+            TMPro.TMP_InputField field = go.GetComponent<TMPro.TMP_InputField>();
+            if (field != null && field.enabled) field.ActivateInputField();
             UI.Button button = go.GetComponent<UI.Button>();
             if (button != null && button.enabled) Guard(() => button.onClick.Invoke());
         }

@@ -1,7 +1,8 @@
 // Stand-in for the engine's prefab assets: Resources.Load reads a prefab view
 // (<dataPath>/Resources/<path>.prefab, one line an object: `[child/path:] Type ... [field=value ...]`)
 // and Instantiate builds a fresh copy of it, filling each serialized field the view leaves unset as
-// the engine would from a saved prefab. Not the engine's asset format.
+// the engine would from a saved prefab. An object or component field takes a prefab view path, or
+// ./path for an object of the same view. Not the engine's asset format.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -148,6 +149,13 @@ namespace UnityEngine
             Type t = f.FieldType;
             if (t == typeof(string)) return value.Replace("\\s", " ");
             if (t.IsEnum) return Enum.Parse(t, value);
+            if ((t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)) && value.StartsWith("./"))
+            {
+                // ./path: an object of this view, from its root
+                GameObject target = Child(go.transform.root.gameObject, value.Substring(2));
+                if (t == typeof(GameObject)) return target;
+                return target.GetComponent(t) ?? target.AddComponentQuiet(t);
+            }
             if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
             {
                 GameObject prefab = Load(value) ?? throw new InvalidDataException("no prefab view " + value);
