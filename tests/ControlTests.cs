@@ -134,19 +134,19 @@ public class ControlTests
         s.Progress(3);
         DataManager.Instance.hasRobotException = true;
         s.Frames(3);
-        const string guard = "MainUI/SelfcheckExceptionWidget(Clone)/";
+        const string guard = "MainUI/SelfcheckExceptionWidget(Clone)/m_exWidget/";
         Assert.Equal("自检异常，是否暂停", Session.Text(guard + "ErrorTip"));
         int pauses = s.Server.Commands().Count(c => c == "-pause");
         s.Do("click " + guard + "btnIgonore");
         s.Until(() => s.Server.Commands().Count(c => c == "-pause") > pauses);
-        Assert.Equal("继续,已解除异常", Session.Text(guard + "bt1"));
+        Assert.Equal("继续,已解除异常", Session.Text(guard + "btnContinue/bt1"));
         int resumes = s.Server.Commands().Count(c => c == "-resume");
         s.Do("click " + guard + "btnContinue");
         s.Until(() => s.Server.Commands().Count(c => c == "-resume") > resumes);
         s.Frames(2);
-        Assert.Equal("忽略", Session.Text(guard + "bt1"));
+        Assert.Equal("忽略", Session.Text(guard + "btnContinue/bt1"));
         s.Do("click " + guard + "btnContinue");
-        Assert.Null(GameObject.Find(guard + "m_exWidget"));
+        Assert.Null(GameObject.Find("MainUI/SelfcheckExceptionWidget(Clone)/m_exWidget"));
         s.Progress(1);
     }
 

@@ -33,7 +33,7 @@ public class UtilityTests
         Assert.Contains("0、请注意安全", Session.Text("MessageBox(Clone)/text_msg"));
         s.Do("click MessageBox(Clone)/btn_close");
         s.Gm("?");
-        Assert.NotNull(GameObject.Find("GMHelpPanel(Clone)"));
+        Assert.Contains("judgemessages", Session.Text("GMHelpPanel(Clone)/text_msg"));
         s.Do("key Escape");
 
         s.Gm("testwarning");

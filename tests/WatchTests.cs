@@ -77,6 +77,7 @@ public class WatchTests
         Assert.Equal("Death", Session.Text(row + "robot_survival_state"));
         Assert.Equal("Killer:B4", Session.Text(row + "robot_muderer"));
         Assert.Equal("42", Session.Text(row + "robot_rssi"));
+        Assert.Equal(1f, Player.Find(row + "robot_hp_slider").GetComponent<SpriteRenderer>().color.a);
     }
 
     [Fact]
