@@ -126,9 +126,10 @@ namespace UnityEngine
         public static void Click(GameObject go)
         {
             Collider2D collider = go.GetComponent<Collider2D>();
-            foreach (string message in new[] { "OnMouseDown", "OnMouseUpAsButton", "OnMouseUp" })
-                foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray())
-                    if (mb.enabled && Live(mb) && (collider == null || collider.enabled)) Call(mb, message);
+            if (collider == null || collider.enabled)
+                foreach (string message in new[] { "OnMouseDown", "OnMouseUpAsButton", "OnMouseUp" })
+                    foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray())
+                        if (Live(mb)) Call(mb, message);
             TMPro.TMP_InputField field = go.GetComponent<TMPro.TMP_InputField>();
             if (field != null && field.enabled) field.ActivateInputField();
             UI.Button button = go.GetComponent<UI.Button>();

@@ -149,18 +149,13 @@ namespace UnityEngine
             Type t = f.FieldType;
             if (t == typeof(string)) return value.Replace("\\s", " ");
             if (t.IsEnum) return Enum.Parse(t, value);
-            if ((t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)) && value.StartsWith("./"))
-            {
-                // ./path: an object of this view, from its root
-                GameObject target = Child(go.transform.root.gameObject, value.Substring(2));
-                if (t == typeof(GameObject)) return target;
-                return target.GetComponent(t) ?? target.AddComponentQuiet(t);
-            }
             if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
             {
-                GameObject prefab = Load(value) ?? throw new InvalidDataException("no prefab view " + value);
-                if (t == typeof(GameObject)) return prefab;
-                return prefab.GetComponent(t) ?? prefab.AddComponentQuiet(t);
+                // ./path: an object of this view, from its root; else a prefab view
+                GameObject target = value.StartsWith("./") ? Child(go.transform.root.gameObject, value.Substring(2))
+                    : Load(value) ?? throw new InvalidDataException("no prefab view " + value);
+                if (t == typeof(GameObject)) return target;
+                return target.GetComponent(t) ?? target.AddComponentQuiet(t);
             }
             if (t == typeof(Color))
             {
