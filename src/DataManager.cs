@@ -669,7 +669,7 @@ public class DataManager
         {
             if (i> 255) { break; }
             string[] lineContent = line.Split(',');
-            module_state_error_info[i] = lineContent[1];
+            module_state_error_info[i] = lineContent.Length > 1 ? lineContent[1] : string.Empty;
             i++;
         }
     }
@@ -698,11 +698,12 @@ public class DataManager
                 continue;
             }
 
-            if (int.Parse(str[0][0].ToString()) >= judgeCommentArr.Length)
+            int index;
+            if (!int.TryParse(str[0], out index) || index >= judgeCommentArr.Length)
             {
                 continue;
             }
-            judgeCommentArr[int.Parse(str[0][0].ToString())] = str[1];
+            judgeCommentArr[index] = str[1];
         }
     }
 
@@ -1038,6 +1039,15 @@ public class EventLoop
         else
         {
             m_dic.Add(msgid, del);
+        }
+    }
+
+    public void UnRegisterMessage(int msgid, Delegate del)
+    {
+        if (m_dic.ContainsKey(msgid))
+        {
+            m_dic[msgid] = Delegate.Remove(m_dic[msgid], del);
+            if (m_dic[msgid] == null) { m_dic.Remove(msgid); }
         }
     }
 

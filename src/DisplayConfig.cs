@@ -40,7 +40,7 @@ class DisplayConfig
             file.Close();
         }
 
-        string strdiscplay = File.ReadAllText(path);
+        string strdiscplay = File.ReadAllText(path).Trim();
         if (strdiscplay == string.Empty || strdiscplay.Length > 1)
         {
             File.WriteAllText(path, "1");

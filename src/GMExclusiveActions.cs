@@ -94,7 +94,7 @@ public class GMExclusiveActions
         {
             return;
         }
-        for (int i = 0; i < m_dataMgr.judgeCommentArr.Length - 1; i++)
+        for (int i = 0; i < m_dataMgr.judgeCommentArr.Length; i++)
         {
             str += i + "、";
             str += m_dataMgr.judgeCommentArr[i];

@@ -92,7 +92,7 @@ public class GMWidget : MonoBehaviour
 
     private void RecordComment(string comment)
     {
-        if (m_dataMgr.gm_commentLink.Count >= 10)
+        if (m_dataMgr.gm_commentLink.Count >= 10 && m_dataMgr.gm_commentLink.Find(comment) == null)
         {
             m_dataMgr.gm_commentLink.RemoveFirst();
         }
@@ -123,7 +123,7 @@ public class GMWidget : MonoBehaviour
             new GameMangerCommand()
             {
                 cmd = GetCmdBytes(comment),
-                len = (byte)(comment.Length)
+                len = GetCmdLen(comment)
             };
         byte[] buf = ProtoManager.StructToBytes(content);
         NetManager.Instance.SendProto(ProtoDef.GMCommand, buf);
@@ -147,7 +147,7 @@ public class GMWidget : MonoBehaviour
             new GameMangerCommand()
             {
                 cmd = GetCmdBytes(comment),
-                len = (byte)(comment.Length)
+                len = GetCmdLen(comment)
             };
         byte[] buf = ProtoManager.StructToBytes(content);
         NetManager.Instance.SendProto(ProtoDef.GMCommand, buf);
@@ -169,7 +169,7 @@ public class GMWidget : MonoBehaviour
             new GameMangerCommand()
             {
                 cmd = GetCmdBytes(comment),
-                len = (byte)(comment.Length)
+                len = GetCmdLen(comment)
             };
         byte[] buf = ProtoManager.StructToBytes(content);
         NetManager.Instance.SendProto(ProtoDef.GMCommand, buf);
@@ -184,6 +184,14 @@ public class GMWidget : MonoBehaviour
         return cmd;
     }
 
+    /// <summary>
+    /// GM命令的长度：UTF8字节数，最多128
+    /// </summary>
+    private static byte GetCmdLen(string comment)
+    {
+        return (byte)System.Math.Min(System.Text.Encoding.UTF8.GetByteCount(comment), 128);
+    }
+
     #region ↓↓↓动画部分
     private void PlayGMOpenAnimation()
     {
@@ -191,7 +199,7 @@ public class GMWidget : MonoBehaviour
         transform.localScale = new Vector3(0.05f, 0.05f, 1);
         var sq = DOTween.Sequence();
         sq.Append(transform.DOScaleX(1f, 0.1f).SetEase(Ease.Linear));
-        sq.Append(transform.DOScaleY(1f, 0.15f).SetEase(Ease.Linear).SetRelative());
+        sq.Append(transform.DOScaleY(1f, 0.15f).SetEase(Ease.Linear));
         sq.AppendCallback(OnOpenGMWidgetCallback);
     }
     private void OnOpenGMWidgetCallback()

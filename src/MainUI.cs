@@ -277,12 +277,12 @@ public class MainUI : MonoBehaviour
 
             if (it == null)
             {
-                return;
+                continue;
             }
 
             if (it.robotStatus == null)
             {
-                return;
+                continue;
             }
 
             if (it.robotStatus.idConflict_timer > 0 && it.robotStatus.idConflict == true)
@@ -1017,7 +1017,7 @@ public class MainUI : MonoBehaviour
         if (m_powerRecordTime > 0.1f)
         {
             m_powerRecordTime -= 0.1f;
-            float time = DateTime.Now.Minute * 60 + DateTime.Now.Second + DateTime.Now.Millisecond * 0.001f;
+            float time = Time.realtimeSinceStartup;
 
             Vector2 point = new Vector2(time, m_dataMgr.powerThreashold);
             if (m_dataMgr.powerThreashlodSeries.Count >= 120)
@@ -1062,9 +1062,15 @@ public class MainUI : MonoBehaviour
     void OnRuneInfoSync(RecvProtoEvent ev)
     {
         RuneSync proto = (RuneSync)ev.proto;
-        runeofflinetime1 = 0;
-        runeofflinetime2 = 0;
         byte id = (byte)(proto.runeId + 1);
+        if (id == 1)
+        {
+            runeofflinetime1 = 0;
+        }
+        else if (id == 2)
+        {
+            runeofflinetime2 = 0;
+        }
         m_dataMgr.runeInfo[id].runeId = proto.runeId;
         m_dataMgr.runeInfo[id].connect = proto.connect;
         m_dataMgr.runeInfo[id].state = proto.state;

@@ -112,6 +112,7 @@ public class SpritesManager : MonoBehaviour
                 //添加精灵进入字典
                 AddSpriteInDic(sub_list[j].name, sub_list[j]);
             }
+            sub_ab.Unload(false);
         }
         assetBundle.Unload(true);
     }

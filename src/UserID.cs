@@ -324,10 +324,9 @@ public static class UserIDConvertor
         // Out-of-range IDs are ignored without any error.
         if (_userid < 0 || _userid >= m_arr.Length)
             return;
-        // Replaces the whole entry, and the id byte becomes the user ID itself; afterwards
-        // GetRobotID returns the user ID for this slot, e.g. 101 rather than the 111 the
-        // constructor stored for blue 1.
-        m_arr[_userid] = new UserDef(_userid, (byte)_type, (byte)_userid);
+        // Replaces the whole entry and keeps the id byte the constructor stored, e.g. 111 for
+        // blue 1; a slot with no entry takes the user ID as its id byte.
+        m_arr[_userid] = new UserDef(_userid, (byte)_type, m_arr[_userid] != null ? m_arr[_userid].id : (byte)_userid);
     }
 
     //得到类型和ID
@@ -350,8 +349,7 @@ public static class UserIDConvertor
     //得到用户ID
     public static int GetRobotID(int _userid)
     {
-        // Returns the stored id byte, not the user ID; for example, it gives 111 for ROBOT_BLUE1
-        // until SetRobotType replaces that entry.
+        // Returns the stored id byte, not the user ID; for example, it gives 111 for ROBOT_BLUE1.
         return m_arr[_userid].id;
     }
 
@@ -359,12 +357,15 @@ public static class UserIDConvertor
     public static int GetRobotUserID(byte _type, byte _id)
     {
         // Robot types, the literal 254 and RED_CUSTOMER pass the id straight through as the user
-        // ID when it lies in 1–19; an id of 0 or of 20 and above gives 0.
+        // ID when it lies in 1–19, and give back the blue user ID 101–111 for the blue id bytes
+        // 111–121; any other id gives 0.
         if (  _type == (byte)Const.ROBOT_INFANTRY  || _type == (byte)Const.ROBOT_HERO
             || _type == (byte)Const.ROBOT_ENGINEER || _type == (byte)Const.ROBOT_SENTRY || _type == (byte)Const.ROBOT_DRONE || _type == 254 || _type == (byte)Const.RED_CUSTOMER)
         {
 			if (_id > 0 && _id < 20)
 				return _id;
+			else if (_id > 110 && _id < 122)
+				return _id - 10;
 			else
 				return 0;
         }

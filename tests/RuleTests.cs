@@ -117,6 +117,30 @@ public class RuleTests
         string[] names = new[] { 0, 1, 2, 5, 6, 7 }.Select(i => Session.Text("MainUI/RobotsLeftFrame/RobotItem(Clone)[" + i + "]/robot_name")).ToArray();
         Assert.Equal(new[] { "英雄", "工程", "步兵", "无人机", "哨兵", "  前哨站" }, names);
         Assert.Equal(RobotType.BASESTATION, Utility.GetRobottypeByRobotID(110));
+
+        Assert.Equal((101, 111), (UserIDConvertor.GetRobotUserID(Const.ROBOT_HERO, 111), UserIDConvertor.GetRobotUserID(Const.ROBOT_SENTRY, 121)));
+        UserIDConvertor.SetRobotType(RobotUserID.ROBOT_BLUE1, 2);
+        Assert.Equal(111, UserIDConvertor.GetRobotID(RobotUserID.ROBOT_BLUE1));
+    }
+
+    [Fact]
+    public void Module_error_names_load_past_a_blank_line()
+    {
+        FieldInfo instance = typeof(DataManager).GetField("m_instance", BindingFlags.Static | BindingFlags.NonPublic);
+        object running = instance.GetValue(null);
+        string file = Path.Combine(Application.streamingAssetsPath, "module_state_errno.csv");
+        string content = File.ReadAllText(file);
+        try
+        {
+            File.WriteAllText(file, "0,正常\n\n2,通信异常\n");
+            instance.SetValue(null, null);
+            Assert.Equal(new[] { "正常", "", "通信异常", null }, DataManager.Instance.module_state_error_info.Take(4));
+        }
+        finally
+        {
+            instance.SetValue(null, running);
+            File.WriteAllText(file, content);
+        }
     }
 
     [Fact]
