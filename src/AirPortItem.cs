@@ -69,6 +69,7 @@ public class AirPortItem : MonoBehaviour
         if(m_data.progress != 5)
         {
             ClearData();
+            return;
         }
         UpdateConnection();
         UpdateState();

@@ -140,11 +140,13 @@ public class BaseRobotDev : MonoBehaviour
             {
                 moto1Status1.text = "1-离线";
                 moto1Status1.color = ColorDef.LightRed;
+                m_data.hasBaseException[baseRobotDevID] = true;
             }
             else if (curStatus1 == 2)
             {
                 moto1Status1.text = "1-堵转";
                 moto1Status1.color = ColorDef.LightRed;
+                m_data.hasBaseException[baseRobotDevID] = true;
             }
         }
         if (tempMoto2 != curStatus2)

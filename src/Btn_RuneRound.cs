@@ -19,14 +19,13 @@ public class Btn_RuneRound : MonoBehaviour {
     {
         if (!bRound)
         {
-            bRound = true;
-            txt.text = "正转";
-
             if (!Utility.IsConnectServer())
             {
                 UIWidgetFactory.ShowMessageBox("未连接服务器");
                 return;
             }
+            bRound = true;
+            txt.text = "正转";
             GMWidget.SendGMComment("-runerotate {0}", 1);
 
         }
@@ -34,15 +33,14 @@ public class Btn_RuneRound : MonoBehaviour {
         {
             if (bRound == true)
             {
-                bRound = false;
-                txt.text = "反转";
-               
-
                 if (!Utility.IsConnectServer())
                 {
                     UIWidgetFactory.ShowMessageBox("未连接服务器");
                     return;
                 }
+                bRound = false;
+                txt.text = "反转";
+               
                 GMWidget.SendGMComment("-runerotate {0}", 0);
 
             }

@@ -95,6 +95,7 @@ public class BuffManager : MonoBehaviour {
             SpriteGird.RemoveItemByRef(obj);
             Destroy(obj);
             m_buffSlots[removeIndex].buffRef = null;
+            m_buffSlots[removeIndex].buffId = 0;
         }
     }
 

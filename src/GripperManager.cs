@@ -73,6 +73,8 @@ public class GripperManager : MonoBehaviour
         string strIRO = string.Empty;
         if (m_connect != ConstWidget.B_TRUE)
         {
+            m_data.hasGripperException = false;
+            EnvWidget.AddError((int)ENV.GRIPPER, string.Empty);
             return;
         }
         if (m_data.gripper == null)

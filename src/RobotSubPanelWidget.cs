@@ -236,9 +236,11 @@ public class RobotSubPanelWidget : MonoBehaviour
             m_shooterOnline[0] = m_data.robots[m_robotID].smallshooterDetect0;
             ret = true;
         }
-        if (m_shooterOnline[1] != m_data.robots[m_robotID].bigshooterDetect)
+        // 没有大枪管时，第二个测速模块是第二个小枪管
+        bool second = m_data.robots[m_robotID].bigShooterDetectNum > 0 ? m_data.robots[m_robotID].bigshooterDetect : m_data.robots[m_robotID].smallshooterDetect1;
+        if (m_shooterOnline[1] != second)
         {
-            m_shooterOnline[1] = m_data.robots[m_robotID].bigshooterDetect;
+            m_shooterOnline[1] = second;
             ret = true;
         }
         if (m_shooterOnline[2] != m_data.robots[m_robotID].smallshooterDetect1)
@@ -513,6 +515,8 @@ public class RobotSubPanelWidget : MonoBehaviour
             m_batteryPercent = (m_voltage - 19) / (25 - 19);
             if (m_batteryPercent < 0)
                 m_batteryPercent = 0;
+            if (m_batteryPercent > 1)
+                m_batteryPercent = 1;
             textBattery.text = string.Empty + Mathf.CeilToInt(m_batteryPercent * 100) + "%";
 
             if (m_batteryPercent <= 0)
@@ -570,11 +574,18 @@ public class RobotSubPanelWidget : MonoBehaviour
 
     private void UpdateModules()
     {
-        m_moduleOffline = false;
         RefreshStrikeModules();
         RefreshOtherModules();
         RefreshLedBarModules();
         RefreshShooterModules();
+        // 每帧按当前状态判断是否有模块离线
+        m_moduleOffline = IsAnyOffline(m_strikeOnline, m_strikeNum) || IsAnyOffline(m_shooterOnline, m_shooterNum)
+            || IsAnyOffline(m_ledbarOnline, m_ledbarNum) || IsAnyOffline(m_rfidOnline, m_rfidNum)
+            || (m_cameraNum > 0 && !m_cameraOnline) || (m_capNum > 0 && !m_capOnline) || (m_uwbNum > 0 && !m_uwbOnline);
+    }
+    static bool IsAnyOffline(bool[] online, int num)
+    {
+        return System.Array.IndexOf(online, false, 0, System.Math.Min(num, online.Length)) >= 0;
     }
     private void UpdateRobotBUFF()
     {

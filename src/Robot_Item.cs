@@ -112,7 +112,7 @@ public class Robot_Item : MonoBehaviour
             }
             return;
         }
-        System.TimeSpan cha = (DateTime.Now - new DateTime(1970, 1, 1, 0, 0, 0, 0));
+        System.TimeSpan cha = (DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0));
         int time = (int)cha.TotalSeconds;
         if (time - (long)m_data.robots[m_robotID].CheckInTimeStamp > 3 * 60 * 60)
         {

@@ -138,7 +138,7 @@ public class RuneItem : MonoBehaviour
             return;
         }
 
-        if (m_time != m_data.runeInfo[userid].time)
+        if (m_time != m_data.runeInfo[userid].time || string.IsNullOrEmpty(timedown.text))
         {
             m_time = m_data.runeInfo[userid].time;
             timedown.text = m_time + string.Empty;

@@ -26,7 +26,7 @@ public class RuneMananger : MonoBehaviour {
 
 	void Start () {
 		m_data = DataManager.Instance;
-		online = 0;
+		online = -1;
 		BtnSmallInvalid.AddListener (OnBtnSmallInvalid);
 		BtnSmallAvaliable.AddListener (OnBtnSmallAvaliable);
 		BtnSmallAchieved.AddListener (OnBtnSmallAchieved);

@@ -189,6 +189,7 @@ public class RunePanelItem:MonoBehaviour
 	void OnSendStopProto(){
 		if (!Utility.IsConnectServer ()) {
 			UIWidgetFactory.ShowMessageBox ("未连接服务器");
+			return;
 		}
 		GMWidget.SendGMComment ("-rune {0} {1}", 1, 11);
 		GMWidget.SendGMComment ("-rune {0} {1}", 2, 11);

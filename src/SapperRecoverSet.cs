@@ -22,6 +22,11 @@ public class SapperRecoverSet : MonoBehaviour
         ThreadPool.MainLoop.RegisterMessage(ProtoDef.RecoverCardException, OnRecoverCardException);
         ThreadPool.MainLoop.RegisterMessage(EventDef.GameProgressNotify, OnGameProgressNotify);
     }
+    void OnDestroy()
+    {
+        ThreadPool.MainLoop.UnRegisterMessage(ProtoDef.RecoverCardException, (System.Action<RecvProtoEvent>)OnRecoverCardException);
+        ThreadPool.MainLoop.UnRegisterMessage(EventDef.GameProgressNotify, (System.Action<GameProgressNotify>)OnGameProgressNotify);
+    }
     void OnGameProgressNotify(GameProgressNotify notify)
     {
 	    extip.text = string.Empty;

@@ -41,6 +41,10 @@ public class SupplyItem : MonoBehaviour
     void Update()
     {
         UpdateConnection();
+        if (m_connect != (int)NetConnect.ON_LINE)
+        {
+            return;
+        }
         UpdateState();
         UpdateBullets();
         UpdateErrorState();
@@ -137,7 +141,7 @@ public class SupplyItem : MonoBehaviour
         }
 
         byte code;
-        // Every code is compared against seven fault values. Unknown codes add nothing, and a
+        // Every code is compared against eight fault values. Unknown codes add nothing, and a
         // repeated code adds its text again.
         for (int i = 0; i < errorCodeList.Length; i++)
         {
@@ -169,6 +173,10 @@ public class SupplyItem : MonoBehaviour
             if (code == (byte)SupplyCode.BAFFLER_ERROR)
             {
                 stringBuilder.Append("挡板故障 ");
+            }
+            if (code == SupplyErrorCodeType.Scales)
+            {
+                stringBuilder.Append("弹丸称重故障 ");
             }
         }
 

@@ -44,9 +44,12 @@ public class SupplyPanelItem : MonoBehaviour
     private void Update()
     {
         UpdateConnection();
-        UpdateState();
-        UpdateBullet();
-        UpdateOther();
+        if (m_connect == 1)
+        {
+            UpdateState();
+            UpdateBullet();
+            UpdateOther();
+        }
         UpdateButtons();
 
         m_timing += Time.deltaTime;
@@ -144,7 +147,7 @@ public class SupplyPanelItem : MonoBehaviour
             makername = "R" + makerid;
         }
 
-        if (makerid >= 101 && userid <= 110)
+        if (makerid >= 101 && makerid <= 110)
         {
             makername = "B" + (makerid - 100);
         }
@@ -256,6 +259,10 @@ public class SupplyPanelItem : MonoBehaviour
                 if (error == 7)
                 {
                     str.Append("挡板故障 ");
+                }
+                if (error == SupplyErrorCodeType.Scales)
+                {
+                    str.Append("弹丸称重故障 ");
                 }
             }
 

@@ -109,6 +109,8 @@ public class SupplyWidget : MonoBehaviour
         {
             m_nextAddNum = m_data.supplyStatus[m_userid].nextaddBullets;
         }
+        m_usableBox = m_data.supplyStatus[m_userid].readyBox;
+        m_usedBox = m_data.supplyStatus[m_userid].freedBox;
 
         usableBox.text = m_usableBox * 50 + "";
         studentUsableBulletsNum.text = m_studentUsableNum + "";

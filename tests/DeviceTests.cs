@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -30,6 +31,19 @@ public class DeviceTests
         Assert.Equal("已打开", Session.Text(Env + "RedSilo/state"));
         Assert.Equal("推回", Session.Text(Env + "RedSilo/floorState"));
         Assert.Contains("[红方发射井:异常]", Session.Text(Env + "errorLabel"));
+
+        BaseRobotDevStatusSyncData baseDev = Wire.Blank<BaseRobotDevStatusSyncData>();
+        baseDev.baseRobotDevStatus[0].online = 1;
+        baseDev.baseRobotDevStatus[0].base_moto_one_online_status = 1;
+        s.Send(ProtoDef.BaseRobotDevSyncAck, baseDev);
+        Assert.Equal("1-离线", Session.Text(Env + "RedBaseDev/moto1Status1"));
+        Assert.True(DataManager.Instance.hasBaseException[1]);
+
+        s.Send(ProtoDef.RuneSync, new RuneSync { runeId = 1, connect = 1 });
+        Stopwatch clock = Stopwatch.StartNew();
+        while (DataManager.Instance.runeInfo[2].connect == 1 && clock.Elapsed.TotalSeconds < 8)
+            s.Send(ProtoDef.RuneSync, new RuneSync { runeId = 0, connect = 1 });
+        Assert.Equal((1, 0), (DataManager.Instance.runeInfo[1].connect, DataManager.Instance.runeInfo[2].connect));
 
         SupplySync supply = Wire.Blank<SupplySync>();
         supply.supplyId = 1;

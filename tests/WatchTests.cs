@@ -78,6 +78,22 @@ public class WatchTests
         Assert.Equal("Killer:B4", Session.Text(row + "robot_muderer"));
         Assert.Equal("42", Session.Text(row + "robot_rssi"));
         Assert.Equal(1f, Player.Find(row + "robot_hp_slider").GetComponent<SpriteRenderer>().color.a);
+
+        string zone = Environment.GetEnvironmentVariable("TZ");
+        Environment.SetEnvironmentVariable("TZ", "Asia/Shanghai");
+        TimeZoneInfo.ClearCachedData();
+        try
+        {
+            CheckInTimeStampNotifyData checkIn = Wire.Blank<CheckInTimeStampNotifyData>();
+            checkIn.time[2] = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            s.Send(ProtoDef.CheckInTimeStampNotify, checkIn);
+            Assert.Equal("", Session.Text(row + "CheckInStatus"));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", zone);
+            TimeZoneInfo.ClearCachedData();
+        }
     }
 
     [Fact]
