@@ -79,6 +79,7 @@ public class CircleWidget : MonoBehaviour
     private void ResetDynamic(float _curVal,float _maxVal)
     {
         bDynamicCtl = true;
+        time = 0;
         m_CurValue = _curVal;
         m_MaxValue = _maxVal;
         if (_maxVal == 0)

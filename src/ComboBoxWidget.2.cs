@@ -31,7 +31,7 @@ public class ComboBoxWidget : MonoBehaviour
 
     public void OpenCombobox()
     {
-        if(isbusy)
+        if(isbusy || comboboxItemArr != null)
         {
             return;
         }
@@ -98,7 +98,7 @@ public class ComboBoxWidget : MonoBehaviour
         {
             comboboxItemArr[i].GetComponent<SpriteBtn>().isTransScale = false; 
             tween.Insert(0, comboboxItemArr[i].transform.DOMoveY(space * (i+1), interval * (i + 1)).SetRelative().SetEase(Ease.Linear));
-            tween.Insert(0, comboboxItemArr[i].GetComponent<SpriteBtn>().text.DOFade(0, interval * (i + 1))).SetEase(Ease.Linear);
+            tween.Insert(0, comboboxItemArr[i].GetComponent<SpriteBtn>().text.DOFade(0, interval * (i + 1)).SetEase(Ease.Linear));
             if (i == comboboxItemArr.Length - 1)
             {
                 tween.AppendCallback(OnMoveEndCallback);

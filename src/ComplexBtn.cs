@@ -9,7 +9,7 @@ public class ComplexBtn : MonoBehaviour
 
     private Delegate del;
 
-    private Vector2 obj_normalScale;
+    private Vector3 obj_normalScale;
 
     private bool isAble;
 

@@ -104,10 +104,10 @@ public class GameMenuWidget : MonoBehaviour
         btn_failtoRed.SetActive(true);
         btn_failtoBlue.SetActive(true);
         btn_tie.SetActive(true);
-        btn_resetGame.SetActive(false);
-        btn_skipStart.SetActive(false);
-        btn_resetRobots.SetActive(false);
-        btn_resetEnv.SetActive(false);
+        btn_resetGame.SetActive(true);
+        btn_skipStart.SetActive(true);
+        btn_resetRobots.SetActive(true);
+        btn_resetEnv.SetActive(true);
         btn_close.SetActive(true);
     }
 

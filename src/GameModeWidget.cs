@@ -144,6 +144,9 @@ public class GameModeWidget : MonoBehaviour
             case SystemValue.CUSTOMB:
                 btn_customB.GetComponentInChildren<SpriteRenderer>().sprite = m_spMgr.GetSprite("btn_style4_click");
                 break;
+            case SystemValue.CUSTOMC:
+                btn_individual.GetComponentInChildren<SpriteRenderer>().sprite = m_spMgr.GetSprite("btn_style4_click");
+                break;
 
         }
     }

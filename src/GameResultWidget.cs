@@ -207,7 +207,7 @@ public class GameResultWidget : MonoBehaviour
         exportExcellPath =
             myDocument + "\\RoboMaster成绩结算\\RoboMaster成绩结算表" +
             System.DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss") + "_" +
-            m_data.teamInfos[0].college_name + "VS" + m_data.teamInfos[1].college_name + "_"
+            m_data.teamInfos[0].college_name.TrimEnd('\0') + "VS" + m_data.teamInfos[1].college_name.TrimEnd('\0') + "_"
             + gameid + ".xlsx";
         DirName = myDocument + "\\RoboMaster成绩结算";
         if (!Directory.Exists(DirName)) //如果不存在文件夹就创建文件夹
@@ -219,14 +219,15 @@ public class GameResultWidget : MonoBehaviour
     }
 
     public void WrieResult1(string importExcelPath, string exportExcelPath, int round) {
-        using (ExcelPackage package = new ExcelPackage(new FileStream(importExcelPath, FileMode.Open)))
+        using (FileStream template = new FileStream(importExcelPath, FileMode.Open))
+        using (ExcelPackage package = new ExcelPackage(template))
         {
             ExcelWorksheet version1 = package.Workbook.Worksheets[1];
             //一些表头
             version1.Cells[2, 3].Value = m_data.division;
             version1.Cells[3, 3].Value = m_data.web_gameid;
-            version1.Cells[5, 4].Value = m_data.teamInfos[0].college_name;
-            version1.Cells[5, 10].Value = m_data.teamInfos[1].college_name;
+            version1.Cells[5, 4].Value = m_data.teamInfos[0].college_name.TrimEnd('\0');
+            version1.Cells[5, 10].Value = m_data.teamInfos[1].college_name.TrimEnd('\0');
             version1.Cells[3, 10].Value = System.DateTime.Now.ToString("yyyy-MM-dd");
             version1.Cells[4, 3].Value = "BO" + m_data.totalRound;
             version1.Cells[6, 3].Value = "第" + m_data.currentRound + "局";
@@ -312,7 +313,7 @@ public class GameResultWidget : MonoBehaviour
                 version1.Cells[24, 6 * i - 3].Value = BlueBackTimeWin;
                 version1.Cells[24, 6 * i + 3].Value = RedBackTimeWin;
             }
-            version1.Cells[219, 3].Value = string.Format("{0} ： {1}", redWin, blueWin);
+            version1.Cells[25, 3].Value = string.Format("{0} ： {1}", redWin, blueWin);
             version1.Cells[26, 3].Value = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             using (Stream stream = new FileStream(exportExcelPath, FileMode.Create))
             {

@@ -25,7 +25,7 @@ public class ManagerErrorCodeWidget : MonoBehaviour
             txtMesh.alpha = x;
         };
 
-        DOTween.To(setter, 1, 0, 1).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
+        DOTween.To(setter, 1, 0, 1).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo).SetLink(gameObject);
     }
 
     // Update is called once per frame

@@ -43,7 +43,7 @@ public class ModuleOfflineShine : MonoBehaviour
             render.color = col;
             txtMesh.alpha = x;
         };
-        m_tweener = DOTween.To(alphaSetter, 1.0f, 0.0f, 0.5f).SetEase(Ease.Linear).SetLoops(cnt,LoopType.Yoyo);
+        m_tweener = DOTween.To(alphaSetter, 1.0f, 0.0f, 0.5f).SetEase(Ease.Linear).SetLoops(cnt,LoopType.Yoyo).SetLink(gameObject);
     }
 
 }

@@ -23,6 +23,8 @@ public class SceneFadeEffect : MonoBehaviour
     public TextMeshPro textBtn;
     public GameObject btnLogin;
 
+    private bool m_loginClicked;
+
     private void Start()
     {
         DontDestroyOnLoad(gameObject);
@@ -31,6 +33,11 @@ public class SceneFadeEffect : MonoBehaviour
 
     void OnLoginClicked()
     {
+        if (m_loginClicked)
+        {
+            return;
+        }
+        m_loginClicked = true;
         ShowLoginEffect();
     }
 

@@ -7,10 +7,10 @@ public class SpriteBtn : MonoBehaviour
 {
 	#region public function
 	public SpriteRenderer sprite;
-	private Vector2 sp_normalScale;
+	private Vector3 sp_normalScale;
 	
 	public TextMeshPro text;
-	private Vector2 text_normalScale;
+	private Vector3 text_normalScale;
 	
 	private Delegate del;
 	
@@ -68,6 +68,7 @@ public class SpriteBtn : MonoBehaviour
 		bEnter = true;
 		if (isTransScale)
 		{
+			NewSequence();
 			if (sprite != null)
 			{
 				seq.Append(sprite.transform.DOScale(maxScale, transSpeed)
@@ -88,6 +89,7 @@ public class SpriteBtn : MonoBehaviour
 		bEnter = false;
 		if (isTransScale)
 		{
+			NewSequence();
 			if (sprite != null)
 			{
 				seq.Append(sprite.transform.DOScale(sp_normalScale, transSpeed))
@@ -107,6 +109,7 @@ public class SpriteBtn : MonoBehaviour
 	{
 		if (isTransScale)
 		{
+			NewSequence();
 			if (sprite != null)
 			{
 				seq.Append(sprite.transform.DOScale(minScale, transSpeed)
@@ -126,6 +129,7 @@ public class SpriteBtn : MonoBehaviour
 	{
 		if (bEnter && isTransScale)
 		{
+			NewSequence();
 			if (sprite != null)
 			{
 				seq.Append(sprite.transform.DOScale(maxScale, transSpeed))
@@ -150,6 +154,13 @@ public class SpriteBtn : MonoBehaviour
 	}
 	
 	#endregion
+
+	// 已开始播放的序列不能再追加动画，每次换一个新序列
+	private void NewSequence()
+	{
+		seq.Kill();
+		seq = DOTween.Sequence();
+	}
 	
 	public void AddListener(Action callback)
 	{

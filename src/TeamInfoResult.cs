@@ -48,8 +48,6 @@ public class TeamInfoResult : MonoBehaviour
 
                 warning2Count = m_data.ResultInfo.redWarning2;
                 warningLevel2Obj.text = "" + warning2Count;
-
-                StartCoroutine(displayHP());
             }
         }
         else if (teamid == 2)
@@ -66,8 +64,6 @@ public class TeamInfoResult : MonoBehaviour
                 warningLevel1Obj.text = "" + warning1Count;
                 warning2Count = m_data.ResultInfo.blueWarning2;
                 warningLevel2Obj.text = "" + warning2Count;
-
-                StartCoroutine(displayHP());
             }
         }
         else
@@ -86,6 +82,8 @@ public class TeamInfoResult : MonoBehaviour
                 percent = 0;
             }
             frontHPBar.localScale = new Vector2(percent, 1);
+            // 先算出比例，再播放血条动画
+            StartCoroutine(displayHP());
         }
     }
 
@@ -99,7 +97,7 @@ public class TeamInfoResult : MonoBehaviour
             {
                 frontHPBar.localScale = new Vector2(percent, 1);
                 this.baseHPObj.text = "基地血量:" + currentHP + "/" + totalHP;
-                StopCoroutine(displayHP());
+                yield break;
             }
             else
             {

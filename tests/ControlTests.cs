@@ -81,6 +81,15 @@ public class ControlTests
 
         s.Do("click GameMenuWidget(Clone)/btn_combobox");
         s.Frames(20);
+        s.Do("click GameMenuWidget(Clone)/combobox/mainbox");
+        s.Frames(20);
+        Assert.Null(Player.Find("GameMenuWidget(Clone)/combobox/ComboboxItem(Clone)[5]"));
+        s.Do("click GameMenuWidget(Clone)/btn_combobox");
+        s.Frames(20);
+        Assert.Null(Player.Find("GameMenuWidget(Clone)/combobox/ComboboxItem(Clone)"));
+        Assert.NotNull(GameObject.Find("GameMenuWidget(Clone)/btn_resetGame"));
+        s.Do("click GameMenuWidget(Clone)/btn_combobox");
+        s.Frames(20);
         Assert.Equal("Validate", Session.Text("GameMenuWidget(Clone)/combobox/ComboboxItem(Clone)[4]/text"));
         s.Do("click GameMenuWidget(Clone)/combobox/ComboboxItem(Clone)[4]");
         s.Arrives("-validate");

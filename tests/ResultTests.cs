@@ -27,7 +27,7 @@ public class ResultTests
         try
         {
             s.Progress(6);
-            s.TeamJson("Alpha", "Beta", 1, 0);
+            s.TeamJson("Alpha\\u0000\\u0000", "Beta", 1, 0);
             ResultDataInfo result = Wire.Blank<ResultDataInfo>();
             result.winner = 1;
             result.gameOverReasonID = 2;
