@@ -32,7 +32,7 @@ public class NetThread : WorkerThread
 
         loop.RegisterMessage(EventDef.EVD_START_CONNECT, new Action<StartConnectEvent>(OnStartConnect));
         loop.RegisterMessage(EventDef.EVD_CLOSE_CONNECT, new Action<CloseConnectEvent>(OnCloseConnect));
-        loop.RegisterMessage(EventDef.EVD_NETTHREADCONNECT_RESULT, new Action<NetThreadConnectResEvent>(ev => OnConnectResult(ev.ar)));
+        loop.RegisterMessage(EventDef.EVD_NETTHREADCONNECT_RESULT, new Action<System.IAsyncResult>(OnConnectResult));
 
         while (true)
         {
@@ -102,8 +102,6 @@ public class NetThread : WorkerThread
         else
         {
             Debug.Log("Tcp Failed");
-            m_tcpclient?.Close();
-            m_tcpclient = null;
             UILoginStatusEvent loginStatusEvent = new UILoginStatusEvent();
             loginStatusEvent.status = "TCP连接失败";
             ThreadPool.MainLoop.PostMessage(loginStatusEvent);
@@ -151,10 +149,7 @@ public class NetThread : WorkerThread
 
     private void OnConnectCallback(System.IAsyncResult ar)
     {
-        // 连接结果交给网络线程处理，连接状态只在网络线程上读写
-        NetThreadConnectResEvent ev = new NetThreadConnectResEvent();
-        ev.ar = ar;
-        ThreadPool.NetLoop.PostMessage(ev);
+        OnConnectResult(ar);
     }
 
     private void OnCloseConnect(CloseConnectEvent ev)
@@ -164,8 +159,8 @@ public class NetThread : WorkerThread
             m_tcpcacheLen = 0;
             if (m_tcpclient != null)
             {
-                if (m_tcpclient.Connected) m_tcpclient.Client.Disconnect(false);
-                m_tcpstream?.Close();
+                m_tcpclient.Client.Disconnect(false);
+                m_tcpstream.Close();
                 m_tcpclient.Close();
                 m_tcpstream = null;
                 m_tcpclient = null;
