@@ -103,7 +103,7 @@ public class RobotItemResult : MonoBehaviour
                 {
                     this.hpLabel.text = string.Format("{0}/{1}", m_data.ResultInfo.RobotsInfo[UserIDConvertor.GetRobotIndexByID(RobotID)].CurHP, m_data.ResultInfo.RobotsInfo[UserIDConvertor.GetRobotIndexByID(RobotID)].MaxHP);
                 }
-                StopCoroutine(displayHP());
+                yield break;
             }
             else
             {
