@@ -78,11 +78,11 @@ public class AirPortItem : MonoBehaviour
 
         if (userid == 1)
         {
-            m_data.redCanAdd = m_data.airportInfo[(int)userid].isCan == 1 ? true : false;
+            m_data.redCanAdd = m_data.airportInfo[userid].isCan == 1 ? true : false;
         }
         if (userid == 2)
         {
-            m_data.blueCanAdd = m_data.airportInfo[(int)userid].isCan == 1 ? true : false;
+            m_data.blueCanAdd = m_data.airportInfo[userid].isCan == 1 ? true : false;
         }
     }
 
@@ -99,7 +99,7 @@ public class AirPortItem : MonoBehaviour
     
     private void UpdateConnection()
     {
-        this.m_connect = this.m_data.airportInfo[(int)userid].connect;
+        this.m_connect = this.m_data.airportInfo[userid].connect;
         if(this.m_connect == 0)
         {
             this.connect.sprite = SpritesManager.GetSprite_Static("robot_error");
@@ -113,7 +113,7 @@ public class AirPortItem : MonoBehaviour
 
     private void UpdateState()
     {
-        this.m_state = this.m_data.airportInfo[(int)userid].state;
+        this.m_state = this.m_data.airportInfo[userid].state;
         if(this.m_state == 0)
         {
             this.stateLabel.text = "无飞机";
@@ -126,9 +126,9 @@ public class AirPortItem : MonoBehaviour
 
     private void UpdateInfo()
     {
-        this.m_energy = this.m_data.airportInfo[(int)userid].energy;
-        this.m_shooterTime = this.m_data.airportInfo[(int)userid].shooterTime;
-        this.m_bullets = this.m_data.airportInfo[(int)userid].bullets;
+        this.m_energy = this.m_data.airportInfo[userid].energy;
+        this.m_shooterTime = this.m_data.airportInfo[userid].shooterTime;
+        this.m_bullets = this.m_data.airportInfo[userid].bullets;
 
         this.energyLabel.text = string.Format("能量：{0}", (int)this.m_energy);
         this.shooterTimeLabel.text = string.Format("时间：{0}", this.m_shooterTime);
@@ -137,7 +137,7 @@ public class AirPortItem : MonoBehaviour
 
     private void UpdateErrorState()
     {
-        this.m_error = this.m_data.airportInfo[(int)userid].errorType;
+        this.m_error = this.m_data.airportInfo[userid].errorType;
 
         if(this.m_error == 0)
         {
@@ -172,12 +172,12 @@ public class AirPortItem : MonoBehaviour
         if(userid == 1)
         {
             //发送飞机停留请求
-            GMWidget.SendGMComment("-airport {0} {1} {2}", (int)AIRPORT_idx.AIR_RED, (byte)1, (byte)AirportCtrlType.serverCtrl);
+            GMWidget.SendGMComment("-airport {0} {1} {2}", (int)AIRPORT_idx.AIR_RED, (byte)1, AirportCtrlType.serverCtrl);
         }
         if (userid == 2)
         {
             //发送飞机停留请求
-            GMWidget.SendGMComment("-airport {0} {1} {2}", (int)AIRPORT_idx.AIR_BLUE, (byte)1, (byte)AirportCtrlType.serverCtrl);
+            GMWidget.SendGMComment("-airport {0} {1} {2}", (int)AIRPORT_idx.AIR_BLUE, (byte)1, AirportCtrlType.serverCtrl);
         }
         UIWidgetFactory.ShowMessageBox("已发送飞机停留请求");
     }
@@ -192,12 +192,12 @@ public class AirPortItem : MonoBehaviour
         if (userid == 1)
         {
             //发送飞机移除请求
-            GMWidget.SendGMComment("-airport {0} {1} {2}", (int)AIRPORT_idx.AIR_RED, (byte)0, (byte)AirportCtrlType.serverCtrl);
+            GMWidget.SendGMComment("-airport {0} {1} {2}", (int)AIRPORT_idx.AIR_RED, (byte)0, AirportCtrlType.serverCtrl);
         }
         if (userid == 2)
         {
             //发送飞机移除请求
-            GMWidget.SendGMComment("-airport {0} {1} {2}",(int)AIRPORT_idx.AIR_BLUE, (byte)0, (byte)AirportCtrlType.serverCtrl);
+            GMWidget.SendGMComment("-airport {0} {1} {2}",(int)AIRPORT_idx.AIR_BLUE, (byte)0, AirportCtrlType.serverCtrl);
         }
         UIWidgetFactory.ShowMessageBox("已发送无飞机请求");
     }

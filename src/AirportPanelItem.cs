@@ -66,7 +66,7 @@ public class AirportPanelItem : MonoBehaviour
 
     void UpdateErrorState()
     {
-        int errorType = m_data.airportInfo[(int)userid].errorType;
+        int errorType = m_data.airportInfo[userid].errorType;
         if (errorType == (int)flycat2022ErrorType.flycat2022ErrorType_noerror)
         {
             errorLabel.text = string.Empty;
@@ -131,7 +131,7 @@ public class AirportPanelItem : MonoBehaviour
     }
     void UpdateConnection()
     {
-        m_connect = m_data.airportInfo[(int)userid].connect;
+        m_connect = m_data.airportInfo[userid].connect;
         if (m_connect == 0)
         {
             connect.sprite = SpritesManager.GetSprite_Static("robot_error");
@@ -144,20 +144,20 @@ public class AirportPanelItem : MonoBehaviour
 
     void UpdateState()
     {
-        if (m_data.airportInfo[(int)userid].state == 0)
+        if (m_data.airportInfo[userid].state == 0)
         {
             stateLabel.text = "无飞机";
         }
-        if (m_data.airportInfo[(int)userid].state == 1)
+        if (m_data.airportInfo[userid].state == 1)
         {
             stateLabel.text = "有飞机";
         }
 
-        if (m_data.airportInfo[(int)userid].ctrlType == 0)
+        if (m_data.airportInfo[userid].ctrlType == 0)
         {
             ctrlType.text = "自动";
         }
-        if (m_data.airportInfo[(int)userid].ctrlType == 1)
+        if (m_data.airportInfo[userid].ctrlType == 1)
         {
             ctrlType.text = "手动";
         }
@@ -165,9 +165,9 @@ public class AirportPanelItem : MonoBehaviour
 
     void UpdateInfo()
     {
-        float energy = m_data.airportInfo[(int)userid].energy;
-        int bullets = m_data.airportInfo[(int)userid].bullets;
-        int shooterTime = m_data.airportInfo[(int)userid].shooterTime;
+        float energy = m_data.airportInfo[userid].energy;
+        int bullets = m_data.airportInfo[userid].bullets;
+        int shooterTime = m_data.airportInfo[userid].shooterTime;
 
         int temp = 0;
         int fix = 0;

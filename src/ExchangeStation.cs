@@ -176,7 +176,7 @@ public class ExchangeStation : MonoBehaviour
         }
         else
         {
-            return (byte)0;
+            return 0;
         }
     }
 }

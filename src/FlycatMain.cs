@@ -119,7 +119,7 @@ public class FlycatMain : MonoBehaviour
         }
         else
         {
-            return (byte)0;
+            return 0;
         }
     }
 }

@@ -66,7 +66,7 @@ public class OutpostDevice : MonoBehaviour
 
     void UpdateRotationState()
     {
-        if (m_connect != (int)OutpostOnline.Online)
+        if (m_connect != OutpostOnline.Online)
             return;
 
         if (m_data.outpostDevStatus[(int)outpostindex].status_code == 0)
@@ -94,7 +94,7 @@ public class OutpostDevice : MonoBehaviour
         m_connect = m_data.outpostDevStatus[(int)outpostindex].online;
 
 
-        if (m_connect == (int)OutpostOnline.Online)
+        if (m_connect == OutpostOnline.Online)
         {
             connect.sprite = onlineSprite;
         }

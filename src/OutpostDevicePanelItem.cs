@@ -67,7 +67,7 @@ public class OutpostDevicePanelItem : MonoBehaviour {
 
     void UpdateRotationState()
     {
-        if (m_connect != (int)OutpostOnline.Online)
+        if (m_connect != OutpostOnline.Online)
             return;
 
         if (m_data.outpostDevStatus[(int)outpostindex].status_code == 0)
@@ -93,7 +93,7 @@ public class OutpostDevicePanelItem : MonoBehaviour {
         m_connect = m_data.outpostDevStatus[(int)outpostindex].online;
 
 
-        if (m_connect == (int)OutpostOnline.Online)
+        if (m_connect == OutpostOnline.Online)
         {
             connect.sprite = onlineSprite;
         }

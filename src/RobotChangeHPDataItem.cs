@@ -104,7 +104,7 @@ public class RobotChangeHPDataItem : MonoBehaviour
         else
         {
             int value = Mathf.Abs(m_value);
-            scale.x = (float)value / (float)all;
+            scale.x = value / (float)all;
         }
 
         value_sprite.transform.localScale = scale;

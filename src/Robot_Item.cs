@@ -114,7 +114,7 @@ public class Robot_Item : MonoBehaviour
         }
         System.TimeSpan cha = (DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0));
         int time = (int)cha.TotalSeconds;
-        if (time - (long)m_data.robots[m_robotID].CheckInTimeStamp > 3 * 60 * 60)
+        if (time - m_data.robots[m_robotID].CheckInTimeStamp > 3 * 60 * 60)
         {
             CheckInStatus.text = "FAILED";
         }
@@ -184,55 +184,55 @@ public class Robot_Item : MonoBehaviour
         m_robotType = m_data.robots[m_robotID].type;
         switch (m_robotType)
         {
-            case (int)RobotType.HERO:
+            case RobotType.HERO:
                 robot_name.text = "英雄";
                 robot_exp.enabled = true;
                 robot_level.enabled = true;
                 client_connection.gameObject.SetActive(true);
                 break;
-            case (int)RobotType.SAPPER:
+            case RobotType.SAPPER:
                 robot_name.text = "工程";
                 robot_exp.enabled = false;
                 robot_level.enabled = false;
                 client_connection.gameObject.SetActive(true);
                 break;
-            case (int)RobotType.GUARD:
+            case RobotType.GUARD:
                 robot_name.text = "哨兵";
                 robot_exp.enabled = false;
                 robot_level.enabled = false;
                 client_connection.gameObject.SetActive(false);
                 break;
-            case (int)RobotType.AIRPLANE:
+            case RobotType.AIRPLANE:
                 robot_name.text = "无人机";
                 robot_exp.enabled = false;
                 robot_level.enabled = false;
                 client_connection.gameObject.SetActive(true);
                 break;
-            case (int)RobotType.BASESTATION:
+            case RobotType.BASESTATION:
                 robot_name.text = "基地";
                 robot_exp.enabled = false;
                 robot_level.enabled = false;
                 client_connection.gameObject.SetActive(false);
                 break;
-            case (int)RobotType.INFANTRY:
+            case RobotType.INFANTRY:
                 robot_name.text = "步兵";
                 robot_exp.enabled = true;
                 robot_level.enabled = true;
                 client_connection.gameObject.SetActive(true);
                 break;
-            case (int)RobotType.MISSILE_LAUNCHER:
+            case RobotType.MISSILE_LAUNCHER:
                 robot_name.text = "发射井";
                 robot_exp.enabled = false;
                 robot_level.enabled = false;
                 client_connection.gameObject.SetActive(false);
                 break;
-            case (int)RobotType.RADAR:
+            case RobotType.RADAR:
                 robot_name.text = "雷达";
                 robot_exp.enabled = false;
                 robot_level.enabled = false;
                 client_connection.gameObject.SetActive(false);
                 break;
-            case (int)RobotType.OUTPOST:
+            case RobotType.OUTPOST:
                 robot_name.text = "  前哨站";
                 robot_exp.enabled = false;
                 robot_level.enabled = false;
@@ -258,7 +258,7 @@ public class Robot_Item : MonoBehaviour
         }
         else
         {
-            scale.x = (float)m_robotHP / (float)m_data.robots[m_robotID].fixHp;
+            scale.x = m_robotHP / (float)m_data.robots[m_robotID].fixHp;
         }
 		scale.x = scale.x * 3;
         robot_hp_slider.transform.localScale = scale;
@@ -463,7 +463,7 @@ public class Robot_Item : MonoBehaviour
 
         client_speed.text = "v:" + temp;
 
-        if (m_data.robots[m_robotID].type == (int)RobotType.GUARD || m_data.robots[m_robotID].type == (int)RobotType.BASESTATION)
+        if (m_data.robots[m_robotID].type == RobotType.GUARD || m_data.robots[m_robotID].type == RobotType.BASESTATION)
         {
             client_speed.text = string.Empty;
         }
@@ -544,7 +544,7 @@ public class Robot_Item : MonoBehaviour
 
     void UpdatePerformance()
     {
-        if (m_data.robots[m_robotID].type != (int)RobotType.INFANTRY && m_data.robots[m_robotID].type != (int)RobotType.HERO)
+        if (m_data.robots[m_robotID].type != RobotType.INFANTRY && m_data.robots[m_robotID].type != RobotType.HERO)
         {
             P_Chassis.text = string.Empty;
             P_Shooter1.text = string.Empty;

@@ -42,10 +42,10 @@ public class RuneMananger : MonoBehaviour {
 		}
 		if (errorCode != m_data.attackRuneStatus [runeID].errorCode) {
 			errorCode = m_data.attackRuneStatus [runeID].errorCode;
-			if (errorCode == (byte)0) {
+			if (errorCode == 0) {
 				errorCodeText.text = "正常";
 				errorCodeText.color = ColorDef.White;
-			} else if (errorCode == (byte)1) {
+			} else if (errorCode == 1) {
 				errorCodeText.text = "异常";
 				errorCodeText.color = ColorDef.Yellow;
 			}

@@ -44,7 +44,7 @@ public class RunePanelItem:MonoBehaviour
 
 	bool UpdateConnection(){
 		m_connect = m_data.runeInfo [userid].connect;
-		if (m_connect == (byte)1) {
+		if (m_connect == 1) {
 			connect.sprite = SpritesManager.GetSprite_Static ("robot_suc");
 			return true;
 		} else {

@@ -24,8 +24,8 @@ public class SapperRecoverSet : MonoBehaviour
     }
     void OnDestroy()
     {
-        ThreadPool.MainLoop.UnRegisterMessage(ProtoDef.RecoverCardException, (System.Action<RecvProtoEvent>)OnRecoverCardException);
-        ThreadPool.MainLoop.UnRegisterMessage(EventDef.GameProgressNotify, (System.Action<GameProgressNotify>)OnGameProgressNotify);
+        ThreadPool.MainLoop.UnRegisterMessage(ProtoDef.RecoverCardException, OnRecoverCardException);
+        ThreadPool.MainLoop.UnRegisterMessage(EventDef.GameProgressNotify, OnGameProgressNotify);
     }
     void OnGameProgressNotify(GameProgressNotify notify)
     {

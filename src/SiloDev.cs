@@ -90,7 +90,7 @@ public class SiloDev : MonoBehaviour
     }
     private void UpdateErrorCode()
     {
-        m_error = (int)(m_data.siloDevStatus[userid].silo_error_code);
+        m_error = m_data.siloDevStatus[userid].silo_error_code;
         // Any code other than SILO_NORMAL and SILO_ERROR1 shows 异常2. UpdateError later in the
         // frame replaces the text with 异常 for any non-normal code while the device is online.
         if(m_error == (int)SiloCode.SILO_NORMAL)
@@ -187,7 +187,7 @@ public class SiloDev : MonoBehaviour
         {
             return;
         }
-        m_error = (int)(m_data.siloDevStatus[userid].silo_error_code);
+        m_error = m_data.siloDevStatus[userid].silo_error_code;
         string stateMessage = string.Empty;
         // check error from pb
         if (m_error == (int)SiloCode.SILO_NORMAL)
