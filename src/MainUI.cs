@@ -824,7 +824,7 @@ public class MainUI : MonoBehaviour
     void OnCheckInTimeStampNotify(RecvProtoEvent ev)
     {
         CheckInTimeStampNotifyData proto = (CheckInTimeStampNotifyData)ev.proto;
-        for (int i = 0; i < (int)proto.time.Length; ++i)
+        for (int i = 0; i < proto.time.Length; ++i)
         {
             m_dataMgr.robots[UserIDConvertor.GetRobotIDByIndex(i)].CheckInTimeStamp = proto.time[i];
         }
@@ -834,7 +834,7 @@ public class MainUI : MonoBehaviour
     void OnCapException(RecvProtoEvent ev)
     {
         ExceptionCapData proto = (ExceptionCapData)ev.proto;
-        for (int i = 0; i < (int)m_dataMgr.robotCapStatus.Length; ++i)
+        for (int i = 0; i < m_dataMgr.robotCapStatus.Length; ++i)
         {
             m_dataMgr.robotCapStatus[i] = proto.robotcapex[i];
         }

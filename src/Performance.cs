@@ -22,7 +22,7 @@ public class Performance : MonoBehaviour
         S2C_性能体系_Notify_数据 msg = (S2C_性能体系_Notify_数据)ev.proto;
         if (msg.clientid != 0)
         {
-            m_data.robots[(int)msg.clientid].performance = msg;
+            m_data.robots[msg.clientid].performance = msg;
         }
     }
 

@@ -244,7 +244,7 @@ namespace TMPro.Examples
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 1)]
 public struct AllClientStatusSync
 {
-	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = (int)12)]
+	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 12)]
 	public byte[] status;
 }
 
@@ -307,7 +307,7 @@ public struct AttackRuneStatus
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 1)]
 public struct AttackRuneStatusSyncData
 {
-	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = (int)2)]
+	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 2)]
 	public AttackRuneStatus[] attackRuneStatus;
 }
 /// <summary>
@@ -382,7 +382,7 @@ public struct BaseRobotDevStatus
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 1)]
 public struct BaseRobotDevStatusSyncData
 {
-	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = (int)2)]
+	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 2)]
 	public BaseRobotDevStatus[] baseRobotDevStatus;
 }
 
@@ -408,7 +408,7 @@ public struct BuffDataSync
 	public float buff_max_time;
 	public float buff_left_time;
 	public byte operation;
-	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = (int)128)]
+	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 128)]
 	public byte[] msg_params;
 }
 
@@ -426,7 +426,7 @@ public struct BuffItem
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 1)]
 public struct BuffSlot
 {
-	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = (int)8)]
+	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 8)]
 	public BuffItem[] buffArray;
 }
 
@@ -438,9 +438,9 @@ public struct BuffSlot
 public struct C2S_性能体系_Req_设置性能类型
 {
 	public byte clientid;
-	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValTStr, SizeConst = (int)32)]
+	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValTStr, SizeConst = 32)]
 	public string 目标类型;
-	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValTStr, SizeConst = (int)32)]
+	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValTStr, SizeConst = 32)]
 	public string 性能类型;
 	public byte 是否设置副武器;
 }
@@ -459,7 +459,7 @@ public struct C2S_经济系统_Req_兑换子弹
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 1)]
 public struct CheckInTimeStampNotifyData
 {
-	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = (int)22)]
+	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 22)]
 	public uint[] time;
 }
 
@@ -472,7 +472,7 @@ public struct ClientCustomControlData
 {
 	public int robotid;
 	public int datalen;
-	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = (int)30)]
+	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 30)]
 	public byte[] data;
 }
 
@@ -486,7 +486,7 @@ public struct ClientStatusSync
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 1)]
 public struct ClientVersion
 {
-	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = (int)4)]
+	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 4)]
 	public int[] version;
 }
 
@@ -561,16 +561,16 @@ public struct ErrorInfo
 public struct EventTitleAndZoneNotify
 {
 	public byte isLocalData;
-	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = (int)128)]
+	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 128)]
 	public byte[] eventTitle;
-	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = (int)64)]
+	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 64)]
 	public byte[] zoneName;
 }
 
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 1)]
 public struct ExceptionCapData
 {
-	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = (int)22)]
+	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 22)]
 	public byte[] robotcapex;
 }
 
@@ -620,7 +620,7 @@ public struct ExchangeProState
 public struct ExchangeStateNotify
 {
 	public int teamID;
-	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = (int)2)]
+	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 2)]
 	public byte[] IDs;
 }
 
@@ -650,6 +650,6 @@ public struct FirePointStatus
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 1)]
 public struct FirePointStatusSyncData
 {
-	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = (int)2)]
+	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 2)]
 	public FirePointStatus[] firePointStatus;
 }
