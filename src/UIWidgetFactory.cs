@@ -149,7 +149,7 @@ public class UIWidgetFactory {
         //left
         for (int i = 1; i < 12; i++) {
             if (i == 8 || i == 9 || i == 10) { continue; }
-            item = GameObject.Instantiate (prefab, this.m_LeftFrame, false) as GameObject;
+            item = GameObject.Instantiate (prefab, this.m_LeftFrame, false);
             left_grid.AddItem (item);
             robot_item = item.GetComponent<Robot_Item> ();
             robot_item.SetRobotID (i);
@@ -160,7 +160,7 @@ public class UIWidgetFactory {
         //right
         for (int i = 101; i < 112; i++) {
             if (i == 108 || i == 109 || i == 110) { continue; }
-            item = GameObject.Instantiate (prefab, this.m_RightFrame, false) as GameObject;
+            item = GameObject.Instantiate (prefab, this.m_RightFrame, false);
             right_grid.AddItem (item);
             robot_item = item.GetComponent<Robot_Item> ();
             robot_item.SetRobotID (i);

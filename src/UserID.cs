@@ -359,8 +359,8 @@ public static class UserIDConvertor
         // Robot types, the literal 254 and RED_CUSTOMER pass the id straight through as the user
         // ID when it lies in 1–19, and give back the blue user ID 101–111 for the blue id bytes
         // 111–121; any other id gives 0.
-        if (  _type == (byte)Const.ROBOT_INFANTRY  || _type == (byte)Const.ROBOT_HERO
-            || _type == (byte)Const.ROBOT_ENGINEER || _type == (byte)Const.ROBOT_SENTRY || _type == (byte)Const.ROBOT_DRONE || _type == 254 || _type == (byte)Const.RED_CUSTOMER)
+        if (  _type == Const.ROBOT_INFANTRY || _type == Const.ROBOT_HERO
+            || _type == Const.ROBOT_ENGINEER || _type == Const.ROBOT_SENTRY || _type == Const.ROBOT_DRONE || _type == 254 || _type == Const.RED_CUSTOMER)
         {
 			if (_id > 0 && _id < 20)
 				return _id;
@@ -374,26 +374,26 @@ public static class UserIDConvertor
 		// types fall through to 0.
 		switch (_type)
 		{
-    		case (byte)Const.ENV_ISLAND: 		//岛1
+    		case Const.ENV_ISLAND: 		//岛1
     			// The island ignores the id and always maps to 21.
     			return 21;
 				
-			case (byte)Const.ENV_MAINBUFF: 		//公共增益站1-2
+			case Const.ENV_MAINBUFF: 		//公共增益站1-2
 				return 22 + _id - 1;
                 
-            case (byte)Const.ENV_AIRPORT:		//空中机场1-2
+            case Const.ENV_AIRPORT:		//空中机场1-2
 				return 24 + _id - 1;
                 
-            case (byte)Const.ENV_SUPPLYBUILD:	//补给基地#1-2
+            case Const.ENV_SUPPLYBUILD:	//补给基地#1-2
                 // Supply ids 1–4 give 32–35, red first and then blue.
                 return 32 + _id-1;
                 
-            case (byte)Const.ENV_TELEPRORTSTATION:
+            case Const.ENV_TELEPRORTSTATION:
 				// Lift ids 1 and 2 give 26 and 27, and ids 5 and 6 give 30 and 31, which skips the
 				// missile slots 28 and 29.
 				return 26 + _id - 1;
                 
-            case (byte)Const.ENV_FLIGHT_CATAPULT:
+            case Const.ENV_FLIGHT_CATAPULT:
 				return 36 + _id - 1;
         }
 		return 0;

@@ -60,11 +60,11 @@ public class Utility  {
         {
             case 1:
             case 101:
-                robotType = (int)Const.ROBOT_HERO;
+                robotType = Const.ROBOT_HERO;
                 break;
             case 2:
             case 102:
-                robotType = (int)Const.ROBOT_ENGINEER;
+                robotType = Const.ROBOT_ENGINEER;
                 break;
             case 3:
             case 4:
@@ -72,31 +72,31 @@ public class Utility  {
             case 103:
             case 104:
             case 105:
-                robotType = (int)Const.ROBOT_INFANTRY;
+                robotType = Const.ROBOT_INFANTRY;
                 break;
             case 6:
             case 106:
-                robotType = (int)Const.ROBOT_DRONE;
+                robotType = Const.ROBOT_DRONE;
                 break;
             case 7:
             case 107:
-                robotType = (int)Const.ROBOT_SENTRY;
+                robotType = Const.ROBOT_SENTRY;
                 break;
             case 8:
             case 108:
-                robotType = (int)Const.ROBOT_TANK;
+                robotType = Const.ROBOT_TANK;
                 break;
             case 9:
             case 109:
-                robotType = (int)Const.ROBOT_DESTROYER;
+                robotType = Const.ROBOT_DESTROYER;
                 break;
             case 10:
             case 110:
-                robotType = (int)Const.RED_CUSTOMER;
+                robotType = Const.RED_CUSTOMER;
                 break;
             case 11:
             case 111:
-                robotType = (int)Const.ROBOT_FORTRESS;
+                robotType = Const.ROBOT_FORTRESS;
                 break;
         }
 
