@@ -83,11 +83,7 @@ public class BuffFactory
 
     GameObject Create(int buffId, Transform parent)
     {
-        GameObject buffObj = null;
-
-        buffObj = MonoBehaviour.Instantiate(m_buffPrefab,parent);
-
-        return buffObj;
+        return MonoBehaviour.Instantiate(m_buffPrefab,parent);
     }
 
     void Set(GameObject buffObj, int buffId)

@@ -129,7 +129,6 @@ public class RobotChangeHPDataItem : MonoBehaviour
         pos.y = local_y;
         value_number.transform.localPosition = pos;
 
-        int allvalue = Mathf.Abs(m_data.robots[robot.m_robotID].RTSHpChangeVal.all);
         int value = Mathf.Abs(m_value);
         value_number.text = string.Empty + value;
     }
