@@ -31,7 +31,7 @@ public class ThreadPool
 
     private void InitThreadPool()
     {
-        EventLoop ui = this.CreateMessageLoop("ui");
+        this.CreateMessageLoop("ui");
         EventLoop net = this.CreateMessageLoop("net");
 
         this.m_netThread = new NetThread(net);

@@ -74,30 +74,30 @@ public class UIWidgetFactory {
 
     public void CreateGameProgressWidget () {
         GameObject prefab = Resources.Load (prefabPath_GameProgressWidget) as GameObject;
-        GameObject gameobj = GameObject.Instantiate (prefab, m_mainUI, false);
+        GameObject.Instantiate (prefab, m_mainUI, false);
     }
 
     public void CreateTeamInfoWidget () {
         GameObject prefab = Resources.Load (prefabPath_RedTeamInfoWidget) as GameObject;
-        GameObject gameobj = GameObject.Instantiate (prefab, m_mainUI, false);
+        GameObject.Instantiate (prefab, m_mainUI, false);
 
         GameObject prefab2 = Resources.Load (prefabPath_BlueTeamInfoWidget) as GameObject;
-        GameObject gameobj2 = GameObject.Instantiate (prefab2, m_mainUI, false);
+        GameObject.Instantiate (prefab2, m_mainUI, false);
     }
 
     public void CreateExceptionInfoWidget () {
         GameObject prefab = Resources.Load (prefabPath_ExceptionInfoWidget) as GameObject;
-        GameObject gameobj = GameObject.Instantiate (prefab, m_mainUI, false);
+        GameObject.Instantiate (prefab, m_mainUI, false);
     }
 
     public void CreateGainPointoWidget () {
         GameObject prefab = Resources.Load (prefabPath_GainPointWidget) as GameObject;
-        GameObject gameobj = GameObject.Instantiate (prefab, m_mainUI, false);
+        GameObject.Instantiate (prefab, m_mainUI, false);
     }
 
     public void CreatePerformanceWidget () {
         GameObject prefab = Resources.Load (prefabPath_PerformanceWidget) as GameObject;
-        GameObject gameobj = GameObject.Instantiate (prefab, m_mainUI, false);
+        GameObject.Instantiate (prefab, m_mainUI, false);
     }
 
     public void CreateMapWidget () {
@@ -105,36 +105,36 @@ public class UIWidgetFactory {
 
     public void CreateUploadGSResultWidget () {
         GameObject prefab = Resources.Load (prefabPath_UploadGameResult) as GameObject;
-        GameObject gameobj = GameObject.Instantiate (prefab, m_mainUI, false);
+        GameObject.Instantiate (prefab, m_mainUI, false);
     }
 
     public void CreateSelfcheckExWidget () {
         GameObject prefab = Resources.Load (prefabPath_ExceptionPauseWidget) as GameObject;
-        GameObject gameobj = GameObject.Instantiate (prefab, m_mainUI, false);
+        GameObject.Instantiate (prefab, m_mainUI, false);
     }
 
     public void CreateAmorErrorWidget () {
         GameObject prefab = Resources.Load (prefabPath_BaseAmorError) as GameObject;
-        GameObject gameobj = GameObject.Instantiate (prefab, m_mainUI, false);
+        GameObject.Instantiate (prefab, m_mainUI, false);
     }
 
     public void CreateRecoverCardWidget () {
         GameObject prefab1 = Resources.Load (prefabPath_RedSapperRecover) as GameObject;
-        GameObject gameobj1 = GameObject.Instantiate (prefab1, m_mainUI, false);
+        GameObject.Instantiate (prefab1, m_mainUI, false);
         GameObject prefab2 = Resources.Load (prefabPath_BlueSapperRecover) as GameObject;
-        GameObject gameobj2 = GameObject.Instantiate (prefab2, m_mainUI, false);
+        GameObject.Instantiate (prefab2, m_mainUI, false);
     }
 
     public void CreateSentOfWidget () {
         GameObject prefab = Resources.Load (prefabPath_SentOfWidget) as GameObject;
-        GameObject gameobj = GameObject.Instantiate (prefab, m_mainUI, false);
+        GameObject.Instantiate (prefab, m_mainUI, false);
     }
 
     public void CreateRobotCapExceptionWidget () {
         GameObject prefab1 = Resources.Load (prefabPath_RedCapException) as GameObject;
-        GameObject gameobj1 = GameObject.Instantiate (prefab1, m_mainUI, false);
+        GameObject.Instantiate (prefab1, m_mainUI, false);
         GameObject prefab2 = Resources.Load (prefabPath_BlueCapException) as GameObject;
-        GameObject gameobj2 = GameObject.Instantiate (prefab2, m_mainUI, false);
+        GameObject.Instantiate (prefab2, m_mainUI, false);
     }
 
     public void CreateRobotItems () {
@@ -171,12 +171,12 @@ public class UIWidgetFactory {
 
     public void CreateGameControlWidget () {
         GameObject prefab = Resources.Load (prefabPath_GameControlWidget) as GameObject;
-        GameObject gameobj = GameObject.Instantiate (prefab, m_mainUI, false);
+        GameObject.Instantiate (prefab, m_mainUI, false);
     }
 
     public void CreateEnvWidget () {
         GameObject prefab = Resources.Load (prefabPath_EnvWidget) as GameObject;
-        GameObject gameobj = GameObject.Instantiate (prefab, m_mainUI, false);
+        GameObject.Instantiate (prefab, m_mainUI, false);
     }
 
     public void CreateLogWidget () {
@@ -192,12 +192,12 @@ public class UIWidgetFactory {
 
     public void CreateGameModeBtn () {
         GameObject prefab = Resources.Load (prefabPath_GameModeBtn) as GameObject;
-        GameObject gameobj = GameObject.Instantiate (prefab, m_mainUI, false);
+        GameObject.Instantiate (prefab, m_mainUI, false);
     }
 
     public void CreateGameSetBtn () {
         GameObject prefab = Resources.Load (prefabPath_GameSetBtn) as GameObject;
-        GameObject gameobj = GameObject.Instantiate (prefab, m_mainUI, false);
+        GameObject.Instantiate (prefab, m_mainUI, false);
     }
 
     public GameObject CreateJudgeWidget (int stringIndex) {

@@ -45,11 +45,9 @@ public class Utility  {
 
     public static DateTime ConvertIntDateTime(double d)
     {
-        DateTime dtStart = new DateTime(1970, 1, 1);
         // The seconds are added to the Unix epoch with no time-zone conversion and an unspecified
         // kind; for example, 86400 gives exactly one day after the epoch.
-        dtStart = new DateTime(1970, 1, 1, 0, 0, 0).AddSeconds(d);
-        return dtStart;
+        return new DateTime(1970, 1, 1, 0, 0, 0).AddSeconds(d);
     }
 
     public static int GetRobottypeByRobotID(int robotid)
