@@ -215,10 +215,10 @@ public class GameResultWidget : MonoBehaviour
             Directory.CreateDirectory(DirName);
         }
 
-        WrieResult1(importExcellPath, exportExcellPath, 1);
+        WriteResult(importExcellPath, exportExcellPath, 1);
     }
 
-    public void WrieResult1(string importExcelPath, string exportExcelPath, int round) {
+    public void WriteResult(string importExcelPath, string exportExcelPath, int round) {
         using (FileStream template = new FileStream(importExcelPath, FileMode.Open))
         using (ExcelPackage package = new ExcelPackage(template))
         {
