@@ -23,29 +23,29 @@ public class GripperPanel : MonoBehaviour
         m_data = DataManager.Instance;
         allUp.AddListener(OnAllUp);
 
-        btnopen1.AddListener(OnOPen1);
-        btnopen2.AddListener(OnOPen2);
-        btnopen3.AddListener(OnOPen3);
-        btnopen4.AddListener(OnOPen4);
-        btnopen5.AddListener(OnOPen5);
+        btnopen1.AddListener(OnOpen1);
+        btnopen2.AddListener(OnOpen2);
+        btnopen3.AddListener(OnOpen3);
+        btnopen4.AddListener(OnOpen4);
+        btnopen5.AddListener(OnOpen5);
     }
-    private void OnOPen1()
+    private void OnOpen1()
     {
         DropGripper(1);
     }
-    private void OnOPen2()
+    private void OnOpen2()
     {
         DropGripper(2);
     }
-    private void OnOPen3()
+    private void OnOpen3()
     {
         DropGripper(3);
     }
-    private void OnOPen4()
+    private void OnOpen4()
     {
         DropGripper(4);
     }
-    private void OnOPen5()
+    private void OnOpen5()
     {
         DropGripper(5);
     }
