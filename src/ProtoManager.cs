@@ -133,9 +133,7 @@ public class ProtoManager
         // 先左移去掉请求位以上的高位，再右移把请求的位对齐到最低位
         int newValue = _value << (16 - (bitIndex + bitLen));
         newValue = newValue & 0xFFFF;
-        ushort result = Convert.ToUInt16(newValue >> (16 - (bitIndex + bitLen) + bitIndex));
-
-        return result;
+        return Convert.ToUInt16(newValue >> (16 - (bitIndex + bitLen) + bitIndex));
     }
 
 

@@ -185,9 +185,7 @@ public class UIWidgetFactory {
     public GameObject CreateGMWidget () {
         GameObject prefab = Resources.Load (prefabPath_GMWidget) as GameObject;
         Resources.UnloadUnusedAssets ();
-        GameObject gameobj = GameObject.Instantiate (prefab, m_mainUI, false);
-
-        return gameobj;
+        return GameObject.Instantiate (prefab, m_mainUI, false);
     }
 
     public void CreateGameModeBtn () {
@@ -206,9 +204,7 @@ public class UIWidgetFactory {
         if (DataManager.Instance.judgeCommentArr[stringIndex] == null) { return null; }
 
         GameObject prefab = Resources.Load (prefabPath_JudgeWidget) as GameObject;
-        GameObject gameobj = GameObject.Instantiate (prefab, m_mainUI, false);
-
-        return gameobj;
+        return GameObject.Instantiate (prefab, m_mainUI, false);
     }
 
     public static GameObject ShowMessageBox (string _msg) {
@@ -289,15 +285,12 @@ public class UIWidgetFactory {
     public static GameObject CreateTimingWidget () {
         GameObject prefab = Resources.Load (prefabPath_TimingWidget) as GameObject;
         Resources.UnloadUnusedAssets ();
-        GameObject gameobj = GameObject.Instantiate (prefab, Instance.m_mainUI, false);
-
-        return gameobj;
+        return GameObject.Instantiate (prefab, Instance.m_mainUI, false);
     }
 
     public static GameObject CreateWarningPanel () {
         GameObject prefab = Resources.Load (prefabPath_WarningPanelWidget) as GameObject;
         Resources.UnloadUnusedAssets ();
-        GameObject gameobj = GameObject.Instantiate (prefab, Instance.m_mainUI, false);
-        return gameobj;
+        return GameObject.Instantiate (prefab, Instance.m_mainUI, false);
     }
 }

@@ -442,7 +442,6 @@ public static class UserIDConvertor
     public static string GetGB2312FromBase64(string str)
     {
         byte[] nameBuffer = Convert.FromBase64String(str);
-        string GB2312Str = Encoding.GetEncoding("gb2312").GetString(nameBuffer);
-        return GB2312Str;
+        return Encoding.GetEncoding("gb2312").GetString(nameBuffer);
     }
 }

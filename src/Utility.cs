@@ -104,8 +104,7 @@ public class Utility  {
     public static string GetGB2312FromBase64(string str)
     {
         byte[] nameBuffer = Convert.FromBase64String(str);
-        string GB2312Str = System.Text.Encoding.GetEncoding("gb2312").GetString(nameBuffer);
-        return GB2312Str;
+        return System.Text.Encoding.GetEncoding("gb2312").GetString(nameBuffer);
     }
 
 	public static BuffData GetBuffByRobotID(int robotId,int buffId)
