@@ -73,7 +73,7 @@ public class PowerSubPanel : MonoBehaviour
 
     private void OnbtnDefaultRobot()
     {
-        if (data.robots[robotID].type == 1)
+        if (data.robots[robotID].type == RobotType.INFANTRY)
         {
             GMWidget.SendGMComment("-talent_change {0} 10009 1", robotID);
             GMWidget.SendGMComment("-weapon_talent_change {0} 10004 1 1", robotID);
@@ -84,7 +84,7 @@ public class PowerSubPanel : MonoBehaviour
 
     private void OnbtnBRobot()
     {
-        if (data.robots[robotID].type == 1)
+        if (data.robots[robotID].type == RobotType.INFANTRY)
         {
             GMWidget.SendGMComment("-talent_change {0} 10012 1", robotID);
             GMWidget.SendGMComment("-weapon_talent_change {0} 10004 1 1", robotID);
@@ -95,7 +95,7 @@ public class PowerSubPanel : MonoBehaviour
 
     private void OnbtnAutoRobot()
     {
-        if (data.robots[robotID].type == 1)
+        if (data.robots[robotID].type == RobotType.INFANTRY)
         {
             GMWidget.SendGMComment("-talent_change {0} 10013 1", robotID);
             GMWidget.SendGMComment("-weapon_talent_change {0} 10008 1 1", robotID);

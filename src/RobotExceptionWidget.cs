@@ -211,8 +211,8 @@ public class RobotExceptionWidget : MonoBehaviour
         bException = false;
         if (m_client != 1)
         {
-            if (m_robotType == 3 || m_robotType == 1 ||
-                m_robotType == 2 || m_robotType == 5)
+            if (m_robotType == RobotType.SAPPER || m_robotType == RobotType.INFANTRY ||
+                m_robotType == RobotType.HERO || m_robotType == RobotType.AIRPLANE)
             {
                 text.Append("Client ");
                 bException = true;

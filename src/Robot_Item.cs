@@ -99,7 +99,7 @@ public class Robot_Item : MonoBehaviour
 
     void UpdataCheckInStats()
     {
-        if (m_data.robots[m_robotID].type == 8 || m_data.robots[m_robotID].type == 128)
+        if (m_data.robots[m_robotID].type == RobotType.OUTPOST || m_data.robots[m_robotID].type == RobotType.BASESTATION)
         {
             CheckInStatus.text = string.Empty;
             return;
@@ -320,7 +320,7 @@ public class Robot_Item : MonoBehaviour
         }
         else
         {
-            if (m_data.robots[m_robotID].type == 5)
+            if (m_data.robots[m_robotID].type == RobotType.AIRPLANE)
             {
                 background.color = Color.black;
             }
@@ -475,7 +475,7 @@ public class Robot_Item : MonoBehaviour
 
         if (m_robotConnectionState)
         {
-            if (m_data.robots[m_robotID].type == 1)
+            if (m_data.robots[m_robotID].type == RobotType.INFANTRY)
             {
                 if (robot.ishasExShooter == 1)
                 {
@@ -495,7 +495,7 @@ public class Robot_Item : MonoBehaviour
                 }
 
             }
-            else if (m_data.robots[m_robotID].type == 2 || m_data.robots[m_robotID].type == 3)
+            else if (m_data.robots[m_robotID].type == RobotType.HERO || m_data.robots[m_robotID].type == RobotType.SAPPER)
             {
                 if (robot.ishasExShooter == 1)
                 {
@@ -514,7 +514,7 @@ public class Robot_Item : MonoBehaviour
                 }
 
             }
-            else if (m_data.robots[m_robotID].type == 5)
+            else if (m_data.robots[m_robotID].type == RobotType.AIRPLANE)
             {
                 if (robot.ishasExShooter == 1)
                 {
