@@ -99,8 +99,8 @@ public class GameResultWidget : MonoBehaviour
             {                    
                 continue;
             }
-            if (m_data.robots[i].type == 128 || m_data.robots[i].type == 8 || 
-                m_data.robots[i].type == 7 || m_data.robots[i].type == 6)
+            if (m_data.robots[i].type == RobotType.BASESTATION || m_data.robots[i].type == RobotType.OUTPOST || 
+                m_data.robots[i].type == RobotType.RADAR || m_data.robots[i].type == RobotType.MISSILE_LAUNCHER)
             {  
                 continue;
             }
@@ -119,8 +119,8 @@ public class GameResultWidget : MonoBehaviour
             {
                 continue;
             }
-            if (m_data.robots[i].type == 128 || m_data.robots[i].type == 8 ||
-                 m_data.robots[i].type == 7 || m_data.robots[i].type == 6)
+            if (m_data.robots[i].type == RobotType.BASESTATION || m_data.robots[i].type == RobotType.OUTPOST ||
+                 m_data.robots[i].type == RobotType.RADAR || m_data.robots[i].type == RobotType.MISSILE_LAUNCHER)
             {
                 continue;
             }
@@ -168,7 +168,7 @@ public class GameResultWidget : MonoBehaviour
             for (int i = 1; i < 12; i++)
             {
                 int index = UserIDConvertor.GetRobotIndexByID(i);
-                if (m_data.ResultInfo.RobotsInfo[index].RobotType != 5 && m_data.ResultInfo.RobotsInfo[index].isConnected == 1)
+                if (m_data.ResultInfo.RobotsInfo[index].RobotType != RobotType.AIRPLANE && m_data.ResultInfo.RobotsInfo[index].isConnected == 1)
                 {
                     result += m_data.ResultInfo.RobotsInfo[index].CurHP;
                 }
@@ -179,7 +179,7 @@ public class GameResultWidget : MonoBehaviour
             for (int i = 101; i < 112; i++)
             {
                 int index = UserIDConvertor.GetRobotIndexByID(i);
-                if (m_data.ResultInfo.RobotsInfo[index].RobotType != 5 && m_data.ResultInfo.RobotsInfo[index].isConnected == 1)
+                if (m_data.ResultInfo.RobotsInfo[index].RobotType != RobotType.AIRPLANE && m_data.ResultInfo.RobotsInfo[index].isConnected == 1)
                 {
                     result += m_data.ResultInfo.RobotsInfo[index].CurHP;
                 }
