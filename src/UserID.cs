@@ -360,7 +360,7 @@ public static class UserIDConvertor
         // ID when it lies in 1–19, and give back the blue user ID 101–111 for the blue id bytes
         // 111–121; any other id gives 0.
         if (  _type == Const.ROBOT_INFANTRY || _type == Const.ROBOT_HERO
-            || _type == Const.ROBOT_ENGINEER || _type == Const.ROBOT_SENTRY || _type == Const.ROBOT_DRONE || _type == 254 || _type == Const.RED_CUSTOMER)
+            || _type == Const.ROBOT_ENGINEER || _type == Const.ROBOT_SENTRY || _type == Const.ROBOT_DRONE || _type == RobotType.ROBOT_BUT_BASE || _type == Const.RED_CUSTOMER)
         {
 			if (_id > 0 && _id < 20)
 				return _id;
