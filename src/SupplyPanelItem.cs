@@ -324,7 +324,7 @@ public class SupplyPanelItem : MonoBehaviour
 
     private bool IsConnectServer()
     {
-        if (m_data.LoginStatus != 1)
+        if (m_data.LoginStatus != DataManager.LOGIN_STATUS_LOGINED)
         {
             UIWidgetFactory.ShowMessageBox("未连接服务器");
             return false;

@@ -210,7 +210,7 @@ public class SupplyWidget : MonoBehaviour
     #region 按钮回调
     private void OnClearBullets()
     {
-        if (m_data.LoginStatus != 1)
+        if (m_data.LoginStatus != DataManager.LOGIN_STATUS_LOGINED)
         {
             UIWidgetFactory.ShowMessageBox("未连接服务器");
         }
@@ -223,7 +223,7 @@ public class SupplyWidget : MonoBehaviour
 
     private void OnReloadBullets()
     {
-        if (m_data.LoginStatus != 1)
+        if (m_data.LoginStatus != DataManager.LOGIN_STATUS_LOGINED)
         {
             UIWidgetFactory.ShowMessageBox("未连接服务器");
         }
