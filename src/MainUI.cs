@@ -247,7 +247,7 @@ public class MainUI : MonoBehaviour
         if (m_heatbeatTime >= 0.3f)
         {
             m_heatbeatTime = 0;
-            if (m_dataMgr.LoginStatus == 1)
+            if (m_dataMgr.LoginStatus == DataManager.LOGIN_STATUS_LOGINED)
             {
                 SendHeatBeat();
             }
@@ -962,7 +962,7 @@ public class MainUI : MonoBehaviour
     private void CheckServerUIOffline()
     {
 
-        if (m_dataMgr.LoginStatus == 1)
+        if (m_dataMgr.LoginStatus == DataManager.LOGIN_STATUS_LOGINED)
         {
             ServerOverTime += Time.deltaTime;
             if (ServerOverTime > 5d)

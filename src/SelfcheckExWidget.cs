@@ -95,7 +95,7 @@ public class SelfcheckExWidget : MonoBehaviour
 	
 	void Update()
 	{
-		if (m_dataMgr.LoginStatus != 1)
+		if (m_dataMgr.LoginStatus != DataManager.LOGIN_STATUS_LOGINED)
 		{
 			return;
 		}
